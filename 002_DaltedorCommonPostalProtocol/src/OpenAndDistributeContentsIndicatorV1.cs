@@ -1,0 +1,25 @@
+namespace Daltedor.Common.PostalProtocol
+{
+    using System;
+    
+    /// <summary>
+    /// These are sequential values, not flags, so one indicator is held at a time. The default 0 is
+    /// OpenAndDistributeContentsIndicatorNone.
+    /// </summary>
+    [Serializable()]
+    public enum OpenAndDistributeContentsIndicatorV1
+    {
+        
+        OpenAndDistributeContentsIndicatorNone = 0,
+        
+        OpenAndDistributeContentsIndicatorFlats = 1,
+        
+        OpenAndDistributeContentsIndicatorLetters = 2,
+        
+        OpenAndDistributeContentsIndicatorParcels = 3,
+        
+        OpenAndDistributeContentsIndicatorMixed = 4,
+        
+        OpenAndDistributeContentsIndicatorOther = 5,
+    }
+}
