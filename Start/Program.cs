@@ -23,6 +23,11 @@ namespace Start
             {
                 switch (args[0])
                 {
+                    case "barcode": return BarcodeCommand(rest);
+                    case "error-text": return ErrorTextCommand(rest);
+                    case "appcaps": return AppCapsCommand(rest);
+                    case "category": return CategoryCommand(rest);
+                    case "edt": return EdtCommand(rest);
                     default:
                         Console.Error.WriteLine("unknown command: " + args[0] + " (see README.md)");
                         return 2;

@@ -38,5 +38,26 @@ namespace daltedor.altalix.rates.protocol
         DhlECommerce = 17,  // DHL eCommerce
         DhlECommerce_UserOwned = 18,  // DHL eCommerce User-Owned
         Zorbit = 19,  // Zorbit/Quatalix
+        // Names the rating engine (003 RateAPI, 006, 013) reads. A name that is another spelling
+        // of a member takes that member's value; the others are new members numbered after the
+        // last value.
+        Dummy = Unknown,
+        CLit_PrividedByUSPS = Usps,  // postal holidays are looked up under it
+        InvalidCarrier = Usps,  // postal holidays are loaded under it and looked up under USPS
+        None = Usps,  // International reads the postal rate set with it; GetConsolidatorRateSet maps only USPS there
+        USPS = Usps,
+        UnitedStatesPostalServiceAPOFPO = Usps,  // GetInternationalInfo reads the postal rate set with it
+        DHL = Dhl,
+        DHLExportExpress = DHLExpress,
+        DhlExpress = DHLExpress,
+        Ups = UPS,
+        DaltedorGlobal = 20,
+        GlobalPost = 21,
+        GlobalPostPlus = 22,
+        GlobalPostPlusSmartSaver = 23,
+        GlobalPostPremium = 24,
+        GlobalPostSmartSaver = 25,
+        NetSol = 26,
+        Smallpiece = 27,
     }
 }

@@ -17,5 +17,11 @@ namespace daltedor.altalix.rates.protocol
         Humanitarian_Donation = 6,
 
         Dangerous_Goods = 7,
+        // Names the rating engine (003 RateAPI, 006, 013) reads. A name that is another spelling
+        // of a member takes that member's value; the others are new members numbered after the
+        // last value.
+        ContentTypeProduct = Merchandise,
+        ESPDocument = 8,
+        Letter = 9,
     }
 }

@@ -16,5 +16,13 @@ namespace daltedor.altalix.rates.protocol
         RatingDataType = 9,
         ContentType = 10,
         PickupCarrier = 11,
+        // Names the rating engine (003 RateAPI, 006, 013) reads. A name that is another spelling
+        // of a member takes that member's value; the others are new members numbered after the
+        // last value.
+        MAIL_CLASS = MailClass,
+        PACKAGE_TYPE = PackageType,
+        ADD_ON_TYPE = AddOnType,
+        MAIL_ADDON_TYPE = AddOnType,
+        ServiceID = ServiceId,
     } 
 }

@@ -14,5 +14,14 @@ namespace daltedor.altalix.rates.protocol
         Noeei3036 = 6,
         Noeei3037h = 7,
         Noeei3037y = 8,
+        // Names the rating engine (003 RateAPI, 006, 013) reads. A name that is another spelling
+        // of a member takes that member's value; the others are new members numbered after the
+        // last value.
+        FCCDA = 9,
+        FCINVGL = 10,
+        FCOUTBD = 11,
+        FCSP = 12,
+        FCSPL = 13,
+        FCUSPACL = 14,
     }
 }

@@ -14,6 +14,17 @@ namespace daltedor.altalix.rates.protocol
         NDC = 3,
         SCF = 4,
         MixedNDC = 5,
-        Other = 99
+        Other = 99,
+        // Names the rating engine (003 RateAPI, 006, 013) reads. A name that is another spelling
+        // of a member takes that member's value; the others are new members numbered after the
+        // last value.
+        Ndc = NDC,
+        Scf = SCF,
+        ScfPresorted = SCF,
+        MixedNdc = MixedNDC,
+        NoPresortLevel = Unknown,
+        UNSPECIFIED = Unknown,
+        RegularPresorted = 100,
+        ThreeDigitScheme = 101,
     }
 }

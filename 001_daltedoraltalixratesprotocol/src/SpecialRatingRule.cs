@@ -25,6 +25,10 @@ namespace daltedor.altalix.rates.protocol
         SPECIAL_RATING_JANUARY_2020 = 16,
         SPECIAL_RATING_JANUARY_2021 = 17,
         SPECIAL_RATING_APRIL_2022 = 18,
-        SPECIAL_RATING_JULY_2022 = 19
+        SPECIAL_RATING_JULY_2022 = 19,
+        // Names the rating engine (003 RateAPI, 006, 013) reads. A name that is another spelling
+        // of a member takes that member's value; the others are new members numbered after the
+        // last value.
+        Jan22FccCampaignMailingChanges = SPECIAL_RATING_APRIL_2022,  // compared with >=: the first rule after January 2022
     }
 }

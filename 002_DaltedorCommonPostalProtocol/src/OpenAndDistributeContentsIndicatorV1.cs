@@ -21,5 +21,10 @@ namespace Daltedor.Common.PostalProtocol
         OpenAndDistributeContentsIndicatorMixed = 4,
         
         OpenAndDistributeContentsIndicatorOther = 5,
+        // Names the rating engine (003 RateAPI, 006, 013) reads. A name that is another spelling
+        // of a member takes that member's value; the others are new members numbered after the
+        // last value.
+        None = OpenAndDistributeContentsIndicatorNone,
+        Unknown = OpenAndDistributeContentsIndicatorNone,
     }
 }

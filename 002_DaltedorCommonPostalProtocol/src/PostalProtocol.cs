@@ -691,7 +691,28 @@ namespace Daltedor.Common.PostalProtocol
         /// 0x63 is decimal 99, so the value equals the code in its comment, as 0x1 to 0x5 do for
         /// theirs.
         /// </summary>
-        OtherDestinationFacilityType    = 0x63  // 99
+        OtherDestinationFacilityType    = 0x63, // 99
+        // Names the rating engine (003 RateAPI, 006, 013) reads. A name that is another spelling
+        // of a member takes that member's value; the others are new members numbered after the
+        // last value.
+        None = DestinationFacilityTypeNone,
+        NotPostalFacility = DestinationFacilityTypeNone,
+        Unknown = DestinationFacilityTypeNone,
+        BMC = NetworkDistributionCenter,
+        DNDC = NetworkDistributionCenter,
+        NDC = NetworkDistributionCenter,
+        DSCF = SectionalCenterFacility,
+        SCF = SectionalCenterFacility,
+        DDU = DestinationDeliveryUnit,
+        ASF = AuxiliaryServiceFacility,
+        ASFISC = 100,
+        Default = 101,
+        ElectronicOption = 102,
+        Excess = 103,
+        MixedNDC = 104,
+        NDCOption = 105,
+        OriginToDDU = 106,
+        Port = 107,
     };
 
     public enum BillingWatchMaintenanceTransactionCode

@@ -150,14 +150,20 @@ namespace daltedor.common.dotnetex.exceptions
         /// <summary>
         /// Replaces any earlier manipulator; null restores the unmodified text.
         /// </summary>
-        public void set_static_diagnostic_message_param(exception_message_manipulator m)
+        public exception_message_manipulator static_diagnostic_message_param
         {
-            diag_msg_manip_ = m;
+            set
+            {
+                diag_msg_manip_ = value;
+            }
         }
 
-        public void set_static_message_param(exception_message_manipulator m)
+        public exception_message_manipulator static_message_param
         {
-            msg_manip_ = m;
+            set
+            {
+                msg_manip_ = value;
+            }
         }
 
         public static common.ontology.stamps_topic uncategorized_topic_value(uint module, uint item)

@@ -42,7 +42,7 @@ namespace OSM
                             //follow the same convention as the archival data
                             dataPath = @"c:\rating data\jsonEDT";
                         }
-                        string specFilePath = String.Format(@"{0}\OSM_EDT.json", dataPath);
+                        string specFilePath = Path.Combine(dataPath, "OSM_EDT.json");
                         log.InfoFormat("Loading OSM service standard data: {0} ...", specFilePath);
                         using (StreamReader r = new StreamReader(specFilePath))
                         {

@@ -15,7 +15,7 @@ namespace DbApi
     [Serializable]
     [ProgId("Stamps.com.Destination")]
     [ComVisible(true)]
-    public class Destination : XmlProcessing.Validating, IDestination
+    public class Destination : Validating, IDestination
     {
         [XmlAttribute]
         public int Days = MIN_DAYS;

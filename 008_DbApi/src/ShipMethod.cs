@@ -11,7 +11,7 @@ namespace DbApi
     [Serializable]
     [ProgId( "Stamps.com.ShipMethod" )]
     [ComVisible( true )]
-    public class ShipMethod : XmlProcessing.Validating, IShipMethod
+    public class ShipMethod : Validating, IShipMethod
     {
         [XmlAttribute]
         public string Name = string.Empty;

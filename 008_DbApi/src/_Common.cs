@@ -15,7 +15,7 @@ using Newtonsoft.Json;
 using DbApi;
 using DataProviders = DbApi.DataProviders;
 using Profiles = DbApi.Profiles;
-using ShipStationOrder = DbApi.ShipStationOrder;
+using ShipStationOrder;
 
 namespace DbApi
 {

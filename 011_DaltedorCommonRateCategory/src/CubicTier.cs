@@ -7,6 +7,9 @@ namespace Daltedor.Common.RateCategory {
 	public enum CubicTier {
 		[Description("None")]
 		None = 0,
+		// Another name for None, as the tier tests read; same text, whichever name ToString picks.
+		[Description("None")]
+		TierNone = None,
 		[Description("Tier 1")]
 		Tier1 = 1,
 		[Description("Tier 2")]

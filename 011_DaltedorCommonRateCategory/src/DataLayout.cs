@@ -76,6 +76,8 @@ namespace Daltedor.Common.RateCategory {
       displayMasks.Add(MailClass.FirstClass, FieldVisibility.PriceCategory | FieldVisibility.PieceShape | FieldVisibility.Machinable);
       displayMasks.Add(MailClass.PackagesServices, FieldVisibility.PriceCategory | FieldVisibility.Zone | FieldVisibility.PackageServiceSubType | FieldVisibility.SortType | FieldVisibility.PackageServicesMachinable);
       displayMasks.Add(MailClass.StandardMail, FieldVisibility.PriceCategory | FieldVisibility.PieceShape);
+      // Periodicals have no layout of their own; only the fixed piece shape line is shown.
+      displayMasks.Add(MailClass.Periodicals, FieldVisibility.PieceShape);
       displayMasks.Add(MailClass.International, FieldVisibility.PriceCategory | FieldVisibility.PieceShape | FieldVisibility.PieceCategory | FieldVisibility.PriceGroup);
     }
 

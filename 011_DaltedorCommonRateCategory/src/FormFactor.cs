@@ -30,6 +30,7 @@ namespace Daltedor.Common.RateCategory {
     OpenAndDistributeFullTrayBox,
     OpenAndDistributeEmmTrayBox,
     OpenAndDistributeFlatTubTrayBox,
+		ffOther,        // Any other shape: GetFourDigitMailCategory gives 2011 for it.
 	}
 
 }

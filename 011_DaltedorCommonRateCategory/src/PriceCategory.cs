@@ -20,5 +20,17 @@ namespace Daltedor.Common.RateCategory {
     InternationalContract = 0x03,
     [Description("International Commercial Plus")]
     InternationalCommercialPlus = 0x04,
+    // Names the rating engine (003 RateAPI, 006, 013) reads. A name that is another spelling
+    // of a member takes that member's value; the others are new members numbered after the
+    // last value.
+    BulkRate = 5,
+    FullOrPartialNSA = 6,
+    NSA = 7,
+    Online = 8,
+    PricingCategoryTypeCPPCTypeCommercialPlusPriceCode = 9,
+    PricingCategoryTypeNone = 10,
+    PricingCategoryTypePARETypePresortedAutomationRateEligiblePriceCode = 11,
+    PricingCategoryTypeRetailTypeNonCommercialBasePriceCode = 12,
+    Tier1 = 13,
   }
 }

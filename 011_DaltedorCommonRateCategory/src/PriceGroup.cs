@@ -8,6 +8,9 @@ namespace Daltedor.Common.RateCategory {
   public enum PriceGroup {
     [Description("Price Group 1")]
     PriceGroup1 = 1,
+    // Another name for price group 1 (Canada), as the international flat rate tests read.
+    [Description("Price Group 1")]
+    Zone1 = PriceGroup1,
     [Description("Price Group 2")]
     PriceGroup2 = 2,
     [Description("Price Group 3")]

@@ -2751,21 +2751,22 @@ namespace Daltedor.Common.RateCategory
                     break;
 
                 case MailService.IntlGxg:
+                    // As in the other international branches, 4 is Commercial Plus and 3 Contract.
                     if (priceCategory == PriceCategory.CommercialBase)
                     {
-                        fourDigitMailCategory = 8034;
+                        fourDigitMailCategory = 8001;
                     }
                     else if (priceCategory == PriceCategory.Contract)
                     {
-                        fourDigitMailCategory = 8035;
+                        fourDigitMailCategory = 8201;
                     }
-                    else if (priceCategory == PriceCategory.Contract)
+                    else if (priceCategory == PriceCategory.CommercialPlus)
                     {
                         fourDigitMailCategory = 8400;
                     }
                     else
                     {
-                        fourDigitMailCategory = 8033;
+                        fourDigitMailCategory = 8101;
                     }
                     break;
 

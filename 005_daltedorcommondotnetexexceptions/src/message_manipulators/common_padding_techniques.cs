@@ -15,6 +15,12 @@ namespace daltedor.common.dotnetex.exceptions.message_manipulators
             quote_second=2,
             dash_after_second=4,
             parenthesize_second=8,
+            // A blank follows every non-empty string that has another string after it, even an
+            // empty one: "a", "" gives "a ".
+            tailing_blank=16,
+            // Wraps the line: the next string starts on a new line instead of after a blank, when
+            // both neighbours are non-empty.
+            wrap=32,
         }
 
         public common_padding_techniques() { }
@@ -25,9 +31,14 @@ namespace daltedor.common.dotnetex.exceptions.message_manipulators
             string lhs = string.Empty;
             string rhs = string.Empty;
 
-            // Padding is added only when both neighbours are non-empty. Null strings behave as
-            // empty throughout.
-            if (0 != (style & style_flags.space_pad) && !string.IsNullOrEmpty(str1) && !string.IsNullOrEmpty(str2))
+            // space_pad and wrap pad only when both neighbours are non-empty, tailing_blank whenever
+            // the first one is. Null strings behave as empty throughout.
+            if (0 != (style & style_flags.wrap) && !string.IsNullOrEmpty(str1) && !string.IsNullOrEmpty(str2))
+            {
+                lhs += Environment.NewLine;
+            }
+            else if ((0 != (style & style_flags.space_pad) && !string.IsNullOrEmpty(str1) && !string.IsNullOrEmpty(str2))
+                || (0 != (style & style_flags.tailing_blank) && !string.IsNullOrEmpty(str1)))
             {
                 lhs += ' ';
             }
@@ -60,13 +71,25 @@ namespace daltedor.common.dotnetex.exceptions.message_manipulators
             string center = string.Empty;
             string rhs = string.Empty;
 
-            if (0 != (style & style_flags.space_pad))
+            if (0 != (style & style_flags.wrap))
             {
                 if (!string.IsNullOrEmpty(str1) && !string.IsNullOrEmpty(str2))
                 {
-                    lhs += ' ';
+                    lhs += Environment.NewLine;
                 }
                 if (!string.IsNullOrEmpty(str2) && !string.IsNullOrEmpty(str3))
+                {
+                    center += Environment.NewLine;
+                }
+            }
+            else if (0 != (style & (style_flags.space_pad | style_flags.tailing_blank)))
+            {
+                bool trail = 0 != (style & style_flags.tailing_blank);
+                if (!string.IsNullOrEmpty(str1) && (trail || !string.IsNullOrEmpty(str2)))
+                {
+                    lhs += ' ';
+                }
+                if (!string.IsNullOrEmpty(str2) && (trail || !string.IsNullOrEmpty(str3)))
                 {
                     center += ' ';
                 }

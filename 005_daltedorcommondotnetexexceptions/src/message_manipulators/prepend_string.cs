@@ -19,6 +19,14 @@ namespace daltedor.common.dotnetex.exceptions.message_manipulators
             pad_initializers_ = false;
         }
 
+        /// <summary>
+        /// Two initializers decorated as separate parts, e.g. a description followed by a label.
+        /// </summary>
+        public prepend_string(string s1, string s2, common_padding_techniques.style_flags p)
+            : this(s1, s2, p, true)
+        {
+        }
+
         public prepend_string(string s1, string s2, common_padding_techniques.style_flags p, bool pad_initializers)
         {
             string_1_ = s1;

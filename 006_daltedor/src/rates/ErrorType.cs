@@ -1,4 +1,3 @@
-using DALTEDOR.Common.DotNetEx.Exceptions;
 
 namespace daltedor.rates
 {

@@ -5,10 +5,8 @@ using System.Net;
 using System.Security.Cryptography;
 using System.Text;
 using System.Threading;
-using daltedor.fmd.protocol;
 
 using daltedor.altalix.rates;
-using daltedor.altalix.rates.util;
 using daltedor.altalix.rates.protocol;
 using RateAPI.RateSet.Minimalistic;
 using RateAPI.Data;
@@ -2743,7 +2741,7 @@ namespace daltedor.rates {
                     {
                         consolidatorParcelGuardRateSetIdToInfoLock.ReleaseWriterLock();
                     }
-                    zoneDownloaderLock.AcquireWriterLock(-1);
+                    zoneInfoLock.AcquireWriterLock(-1);
                     try
                     {
                         zoneInfoMap.Clear();
@@ -2751,7 +2749,7 @@ namespace daltedor.rates {
                     }
                     finally
                     {
-                        zoneDownloaderLock.ReleaseWriterLock();
+                        zoneInfoLock.ReleaseWriterLock();
                     }
                     consolidatorRateSetIdToInfoLock.AcquireWriterLock(-1);
                     try{

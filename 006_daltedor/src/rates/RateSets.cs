@@ -3,11 +3,7 @@ using System.Collections.Generic;
 using daltedor.common;
 using daltedor.altalix.rates;
 using daltedor.altalix.rates.protocol;
-using daltedor.altalix.rates.protocol.Dime;
-using daltedor.altalix.rates.shared.io;
-using RateAPI.Request;
 using RateAPI.RateSet.Minimalistic;
-using RateAPI.Services;
 
 namespace daltedor.rates
 {

@@ -6,7 +6,6 @@ using System.Text.RegularExpressions;
 
 using daltedor.altalix.rates.protocol;
 using Daltedor.Common.PostalProtocol;
-using Daltedor.Common.Ontology;
 
 namespace daltedor.rates
 {
@@ -416,7 +415,11 @@ namespace daltedor.rates
 			else if(errorCode == error_code.RateSetZipExclusion)
 			{
 				ex = new RateSetZipExclusion((int) param1, (string) param2, (string) param3);
-			}			
+			}
+			else if(errorCode == error_code.CanadaPostOnlyAllowedFromCanada)
+			{
+				ex = new CanadaPostOnlyAllowedFromCanada();
+			}
 			// Throw exception
 			throw ex;
 		}

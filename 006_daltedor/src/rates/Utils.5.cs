@@ -125,7 +125,7 @@ namespace daltedor.rates
                             }
                         }
                         else if (requestedRateForResellerAccount == RequestedRate.CommBase ||
-                                 requestedRateForResellerAccount == RequestedRate.Undefined ||
+                                 requestedRateForResellerAccount == RequestedRate.None ||
                                  !rate.ContainsAddonType(AddOnType.ADDON_USPS_HIDDEN_POSTAGE))
                         {
                             // The account flag is set only here and always together with the meter
@@ -344,7 +344,7 @@ namespace daltedor.rates
         /// </summary>
         /// <typeparam name="T"></typeparam>
         /// <param name="arr"></param>
-        public static List<T> CreateListFromArray<T>(T[] arr)
+        public static List<T> CreateListFromArray<T>(params T[] arr)
         {
             List<T> result = new List<T>(0);
             // A null array throws here; an empty array gives an empty list.

@@ -1,6 +1,5 @@
 using System;
 
-using DALTEDOR.Common.DotNetEx.Exceptions;
 
 using CymeNo;
 
@@ -57,7 +56,7 @@ namespace daltedor.rates
             var country = ISOMapper.MapISOCodeToFullName(code);
             if (country == null)
             {
-                ThrowException(Service.error_code.unrecognized_country_code);    
+                ThrowException(CymeNo.Service.error_code.unrecognized_country_code);    
             }
             return country;
         }
@@ -69,7 +68,7 @@ namespace daltedor.rates
             // MapISOCodeToFullName, the offending code goes along with the error.
             if (id < 0)
             {
-                ThrowException(Service.error_code.unrecognized_country_code, code);   
+                ThrowException(CymeNo.Service.error_code.unrecognized_country_code, code);   
             }
             return id;
         }
@@ -107,7 +106,7 @@ namespace daltedor.rates
                 // result for null.
                 try
                 {
-                    ThrowException(Service.error_code.unrecognized_country_id);
+                    ThrowException(CymeNo.Service.error_code.unrecognized_country_id);
                 }
                 catch (Exception)
                 {

@@ -605,7 +605,7 @@ namespace daltedor.rates
             {
                 // Each add-on's constraints are tested against every add-on in the list, so the
                 // work grows with the square of the list length.
-                AddOnConstraints addOnConstraint = GetAddOnConstraints(rate, addOn, rate_set_.PostalRS.GetSpecialRatingRule(rate.ShipDate));
+                AddOn addOnConstraint = GetAddOnConstraints(rate, addOn, rate_set_.PostalRS.GetSpecialRatingRule(rate.ShipDate));
 
                 //Check that no prohibited addons are present
                 foreach (AddOn addon1 in rate.AddOns)

@@ -9,19 +9,9 @@ using System.Xml.Serialization;
 using System.Web.Services;
 using System.Web.Services.Protocols;
 using Daltedor.Common.PostalProtocol;
-using static DALTEDOR.Common.Ontology.PostageCode;
 
-using log4net;
-using cs=daltedor.assemblyContainer.defaultSettings;
-using common = DALTEDOR.Common;
-using dc = DALTEDOR.Common.DebuggingConstants;
-using log = DALTEDOR.Common.Logger;
 
-using CA = daltedor.rates.CustomAddOns;
-using CNF = DALTEDOR.Common.Configuration;
-using kb = daltedor.altalix.knowledge;
 using altalix = daltedor.altalix;
-using daltedor.altalix.address.helper;
 using daltedor.altalix.rates.protocol;
 using RateCategory = daltedor.altalix.rates.protocol.RateCategory;
 using DOM = daltedor.altalix.rates.protocol.RateCategory.DOM;
@@ -29,8 +19,6 @@ using INTL = daltedor.altalix.rates.protocol.RateCategory.INTL;
 using DOMGP = daltedor.altalix.rates.protocol.RateCategory.DOMGP;
 using MailClass = daltedor.altalix.rates.protocol.MailClass;
 using PackageType = daltedor.altalix.rates.protocol.PackageType;
-using AMH = daltedor.address;
-using rapi = daltedor.rates.api;
 
 namespace daltedor.rates
 {

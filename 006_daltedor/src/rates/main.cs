@@ -148,7 +148,7 @@ namespace daltedor.rates
             // This bool is copied from the global setting at construction. Later changes to
             // RateManager.Config do not reach existing instances, but
             // SetUseNewGlobalPostRateStructure can override it per instance.
-            useNewGlobalPostRateStructure = daltedor.altalix.rates.RateManager.Config.UseNewGlobalPostRateStructure;
+            useNewGlobalPostRateStructure = daltedor.rates.RateManager.Config.UseNewGlobalPostRateStructure;
         }
 
         public void GetRates(daltedor.altalix.rates.protocol.Rate rate, out daltedor.altalix.rates.protocol.Rate[] rates)
@@ -408,7 +408,7 @@ namespace daltedor.rates
             // the value stays fixed for the process.
             if (config_ == null)
             {
-                config_ = daltedor.altalix.rates.RateManager.Config;
+                config_ = daltedor.rates.RateManager.Config;
             }
             return config_;
         }
@@ -450,7 +450,7 @@ namespace daltedor.rates
                 {
                     // Only a topic_exception with code invalid_rate clears the flag. Other codes
                     // leave it true, and other exception types propagate.
-                    if (te.code == daltedor.common.dotnetex.exceptions.error_code.invalid_rate)
+                    if (te.code == daltedor.rates.error_code.invalid_rate)
                     { //when a mismatch occurs between the rate and the rateset, DC will not be supported.
                         dcSupported = false;
                     }
@@ -561,13 +561,12 @@ namespace daltedor.rates
         {
             if (daltedor.rates.Utils.IsDomestic(null, daltedor.rates.Utils.MapIDToISOCode(toCountryId), serviceType))
             {
-                // Casting to long drops any fraction before scaling by 10000, so 2.75 becomes
-                // 20000.
-                return ((long)domesticRates.GetDaltedorUspsInsuranceRate(insuredValue,shipDate))*10000;
+                // Scaled by 10000 before the cast to long, so 2.75 becomes 27500.
+                return (long)(domesticRates.GetDaltedorUspsInsuranceRate(insuredValue,shipDate)*10000);
             }
             else
             {
-                return ((long)internationalRates.GetDaltedorUspsInternationalInsuranceRate(insuredValue, toCountryId, shipDate, Utils.GetAppropriateInternationalRatingDataType(serviceType))*10000);
+                return (long)(internationalRates.GetDaltedorUspsInternationalInsuranceRate(insuredValue, toCountryId, shipDate, Utils.GetAppropriateInternationalRatingDataType(serviceType))*10000);
             }
         }
 
@@ -740,10 +739,10 @@ namespace daltedor.rates
             bool isFSV = false;
             bool isNsa;
             bool nmOz;
-            bool isHashMark;
+            bool isRetail = false;
             // Prices a 0.1 oz rectangular First-Class piece as the stamp value. This call also
             // overwrites rate.NonMachinableSurcharge through its out argument.
-            decimal rateFSV = PostalRS.GetFirstClassMailRate(.1M, rate.Zone, PackageType.RECTANGULAR, rate.ShipDate, false, true, false, out isNsa, out rate.NonMachinableSurcharge, out nmOz, out isHashMark, daltedor.rates.RateCases.January2019.IsInEffect(PostalRS.GetSpecialRatingRule(rate.ShipDate)));
+            decimal rateFSV = PostalRS.GetFirstClassMailRate(.1M, rate.Zone, PackageType.RECTANGULAR, rate.ShipDate, false, true, false, out isNsa, out rate.NonMachinableSurcharge, ref isRetail, daltedor.rates.RateCases.January2019.IsInEffect(PostalRS.GetSpecialRatingRule(rate.ShipDate)));
             // The rate's Amount must exactly equal the computed price, so any prior adjustment to
             // Amount makes the match fail.
             if (rate.ServiceType == MailClass.FIRST && rate.TotalWeightInOunces <= 1 && rate.Amount == rateFSV)

@@ -1,11 +1,10 @@
 using System.Collections.Generic;
 using System.Text;
 using System.Xml;
-using MailServices;
+using static DbApi.MailServices;
 using SmuiOrig;
 using System.Runtime.CompilerServices;
 
-using PackageInformation = SmuiOrig.StampsPackageManager.PackageInformation;
 
 namespace DbApi.Favorites {
 	/// <summary>
@@ -348,7 +347,7 @@ namespace DbApi.Favorites {
 			AddDimensions(rate);
 
 			DDP ddp = GetLordezoDDP();
-			if (ddp!=DDP.None) {
+			if (ddp!=DDP.Unspecified) {
 				XmlNode services=AddChild(rate, "Services");
 				AddDDP(services, ddp);
 			}

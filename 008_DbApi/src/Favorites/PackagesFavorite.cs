@@ -2,11 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Xml;
 
-using MailServices;
+using static DbApi.MailServices;
 using SmuiOrig;
 using System.Runtime.CompilerServices;
 
-using PackageInformation = SmuiOrig.StampsPackageManager.PackageInformation;
 
 namespace DbApi.Favorites {
 	/// <summary>

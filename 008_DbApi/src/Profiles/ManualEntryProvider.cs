@@ -2,8 +2,6 @@ using System;
 using System.Linq;
 using System.Xml;
 using DbApi.DataProviders.WebStores;
-using DbApi.ProgressForm;
-using XmlProgress;
 
 namespace DbApi.Profiles
 {

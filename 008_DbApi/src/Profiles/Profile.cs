@@ -9,6 +9,7 @@ using System.Text;
 using System.Xml.XPath;
 using SmuiOrig;
 using DbApi.WizardUI;
+using ShipStationOrder;
 
 namespace DbApi.Profiles
 {	
@@ -178,7 +179,7 @@ namespace DbApi.Profiles
 		public override bool IsValid()
 		{
 			bool isValid = (Validating.IsValid(this.ProfileType)
-							&& this.ProfileType != ProfileType.NotSet
+							&& this.ProfileType != ProfileType.None
 							&& this.Version >= 3 
 							&& Validating.HasContent(Name) 
 							&& Validating.IsValid(this.ReturnAddressMode)
@@ -696,7 +697,7 @@ namespace DbApi.Profiles
 			{
 				XmlProcessing.GetValue(node, "PourPrintedMessage/text()", ref this.PourPrintedMessage);
 				XmlProcessing.GetValue(node, "PourInstructions/text()", ref this.PourInstructions);
-				XmlProcessing.GetEnumInt<DbApi.Profiles.PourType>(node, "PourType/text()", ref this.PourType);
+				XmlProcessing.GetEnumInt<DbApi.PourType>(node, "PourType/text()", ref this.PourType);
 			}
 		}
 

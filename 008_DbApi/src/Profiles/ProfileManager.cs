@@ -1004,11 +1004,11 @@ namespace DbApi.Profiles
             if (!Directory.Exists(folder))
             {
                 Directory.CreateDirectory(folder);
-                WriteSampleFile(folder, "Readme.txt", Resources.Readme);
-                WriteSampleFile(folder, "SAMPLE_BatchOrder.sql", Resources.SAMPLE_BatchOrder);
-                WriteSampleFile(folder, "SAMPLE_CountOrders.sql", Resources.SAMPLE_CountOrders);
-                WriteSampleFile(folder, "SAMPLE_PostBack.sql", Resources.SAMPLE_PostBack);
-                WriteSampleFile(folder, "SAMPLE_SingleOrder.sql", Resources.SAMPLE_SingleOrder);
+                WriteSampleFile(folder, "Readme.txt", Properties.Resources.Readme);
+                WriteSampleFile(folder, "SAMPLE_BatchOrder.sql", Properties.Resources.SAMPLE_BatchOrder);
+                WriteSampleFile(folder, "SAMPLE_CountOrders.sql", Properties.Resources.SAMPLE_CountOrders);
+                WriteSampleFile(folder, "SAMPLE_PostBack.sql", Properties.Resources.SAMPLE_PostBack);
+                WriteSampleFile(folder, "SAMPLE_SingleOrder.sql", Properties.Resources.SAMPLE_SingleOrder);
             }
             return Directory.Exists(folder);
         }

@@ -5,15 +5,11 @@ using System.Web;
 using System.Threading;
 
 using DbApi;
-using ComInterop;
-using Stamps.MobileLib;
 
 using SmuiApi = SmuiOrig.SmuiApi;
 using MerchantInfo = DbApi.BatchShippingServer.MerchantInfo;
-using StampsMerchant = Stamps.MobileLib.StampsMerchant;
 using Print = DbApi.BatchShippingServer.Print;
 using PrintItemType = DbApi.BatchShippingServer.PrintItemType;
-using AccountInfo = Stamps.MobileLib.AccountInfo;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 

@@ -6,7 +6,6 @@ using System.Xml;
 using System.Windows.Forms;
 using DbApi;
 using DbApi.Profiles;
-using DbApi.Switches;
 using DbApi.BatchShippingServer;
 using SmuiOrig;
 using DbApi.DataProviders.Odbc;

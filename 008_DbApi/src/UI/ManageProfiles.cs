@@ -352,7 +352,7 @@ namespace DbApi.UI
                 return;
             }
 
-            ChooseProfileSource provider = new ChooseProfileSource(this.isBatch);
+            ChooseStoreSource provider = new ChooseStoreSource(this.isBatch);
             provider.ShowDialog();
         }
 

@@ -4,7 +4,6 @@ using DbApi.SSBatchSeverInterface;
 using DbApi.DataProviders.WebStores;
 using DbApi.Profiles;
 using DbApi.UI.WizardPanes;
-using DbApi.UI.WebStoreV2Wizard;
 
 namespace DbApi.UI
 {

@@ -1,5 +1,4 @@
 using DbApi.Profiles;
-using SmuiApi3;
 
 namespace DbApi.WizardUI
 {

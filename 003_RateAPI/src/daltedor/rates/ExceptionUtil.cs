@@ -11,5 +11,15 @@ namespace daltedor.rates
 		{
 			return value.ToString();
 		}
+
+		/// <summary>
+		/// The topic code of a topic_exception (e.g. error_code.invalid_rate), 0 for any other
+		/// exception.
+		/// </summary>
+		public static uint GetTopicExceptionCode(Exception e)
+		{
+			daltedor.common.dotnetex.exceptions.topic_exception te = e as daltedor.common.dotnetex.exceptions.topic_exception;
+			return (te == null) ? 0 : te.code;
+		}
 	}
 }

@@ -36,7 +36,10 @@ namespace daltedor.altalix.rates
             if (!IsDigit(rate.DeliverDays.Substring(0, 1)))
                 return DateTime.MinValue;
 
-            int days = int.Parse(rate.DeliverDays);
+            // a range written with a space, such as "1 4", is not a number of days either
+            int days;
+            if (!int.TryParse(rate.DeliverDays, out days))
+                return DateTime.MinValue;
 
             DateTime to = rate.ShipDate.AddDays(days);
 

@@ -1,6 +1,5 @@
 using System;
 
-using DALTEDOR.Common.DotNetEx.Exceptions;
 
 namespace daltedor.altalix.rates
 {

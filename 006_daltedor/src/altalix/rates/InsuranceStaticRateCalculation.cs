@@ -5,7 +5,6 @@ using daltedor.common.dotnetex.exceptions;
 using RateAPI.RateSet.Minimalistic;
 using daltedor.rates.RateCases;
 using daltedor.rates.Adjustment;
-using daltedor.address.knowledge;
 
 
 namespace daltedor.altalix.rates

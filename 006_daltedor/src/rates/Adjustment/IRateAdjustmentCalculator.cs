@@ -58,9 +58,9 @@ namespace daltedor.rates.Adjustment
             EAdjustmentType internationalAdjustmentType = EAdjustmentType.AbsoluteValue;
             int domesticTypeValue = 0;
             int internationalTypeValue = 0;
-            // The discounts are passed international first, but the type values domestic first.
-            // Keep each pair aligned with the callee's parameter order.
-            rateSet.GetDaltedorInsuranceDiscounts(shipDate, ref internationalInsuranceDiscount, ref domesticInsuranceDiscount, ref domesticTypeValue, ref internationalTypeValue);
+            // Discounts and type values are both passed domestic first, matching the callee's
+            // parameter order.
+            rateSet.GetDaltedorInsuranceDiscounts(shipDate, out domesticInsuranceDiscount, out internationalInsuranceDiscount, out domesticTypeValue, out internationalTypeValue);
             // When neither discount applies, this calculator always returns 0 and no registry is
             // built.
             if (domesticInsuranceDiscount == 0M && internationalInsuranceDiscount == 0M) 

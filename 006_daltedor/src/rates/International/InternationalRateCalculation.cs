@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Daltedor.Common.PostalProtocol.types;
 using RateAPI.RateSet.Minimalistic;
 using daltedor.altalix.rates.protocol;
 using daltedor.rates.RateCases;
@@ -9,6 +8,9 @@ using daltedor.rates.domestic;
 using Address_Knowledge;
 using Daltedor.Common.RateCategory;
 using RateCategory = Daltedor.Common.RateCategory.RateCategory;
+using MailClass = daltedor.altalix.rates.protocol.MailClass;
+using PriceCategory = Daltedor.Common.RateCategory.PriceCategory;
+using SpecialRatingRule = daltedor.altalix.rates.protocol.SpecialRatingRule;
 
 namespace daltedor.rates.International
 {
@@ -21,7 +23,7 @@ namespace daltedor.rates.International
     {
         const uint FCM_NONMACHINABLE = 0x00000008;
 
-        static private readonly Daltedor.Common.Logging.Logger log = Daltedor.Common.Logging.Logger.GetLogger(typeof(InternationalRateCalculation).ToString());
+        static private readonly daltedor.rates.Logger log = daltedor.rates.Logger.GetLogger(typeof(InternationalRateCalculation).ToString());
         /// <summary>
         /// This order sets the output order of rates when only the package type is given.
         /// </summary>
@@ -137,7 +139,7 @@ namespace daltedor.rates.International
                 {
                     if (rate.InsuredValue > rate.IncludedInsurance[service_type])
                     {
-                        Utils.ThrowException(error_code.invalid_rate, $"Insured value must not exceed the included Parcel Guard insurance for {rate.ServiceType} ({rate.IncludedInsurance[rate.ServiceType]}).");
+                        Utils.ThrowException(error_code.invalid_rate, $"Insured value must not exceed the included Parcel Guard insurance for {rate.ServiceType} ({rate.IncludedInsurance[service_type]}).");
                     }
                 }
             }
@@ -249,7 +251,7 @@ namespace daltedor.rates.International
             // classes are categorized under their USPS counterpart.
             var priceGroup = RateCalc.PostalRS.GetInternationalPriceGroup(rate.ToCountryID, service_type, rate.PackageType, rate.ShipDate, Utils.GetAppropriateInternationalRatingDataType(service_type));
             var pkgFormFactor = convert.ConvertPackageTypeToFormFactor(rate.PackageType);
-            return RateCategory.GetFourDigitMailCategory(service_type, (FormFactor)pkgFormFactor, priceCategory,
+            return RateCategory.GetFourDigitMailCategory((MailService)service_type, (FormFactor)pkgFormFactor, priceCategory,
                 false,
                 false,
                 false,
@@ -2856,7 +2858,8 @@ namespace daltedor.rates.International
             log.Debug($"GetInternationalServiceRate, countryId={countryId}, regionId={regionId}, zone={zone}, weightInOunces={weightInOunces}, eRatingDataType={eRatingDataType}");
             isNsa = false;
             RateSet consolidatorRateSet = Utils.GetConsolidatorRateSet(RateCalc, consolidatorType);
-            uPSDimensionalWeightInOunces = consolidatorRateSet.GetUPSDimWeightInOunces(consolidatorType, mailClass, packageType, shipDate, length, width, height);
+            if (consolidatorRateSet != null)
+                uPSDimensionalWeightInOunces = consolidatorRateSet.GetUPSDimWeightInOunces(consolidatorType, mailClass, packageType, shipDate, length, width, height);
             // UPS rates use the larger of actual and UPS dimensional weight. For example, 80 oz
             // actual with a 120 oz dimensional weight is rated at 120 oz. The dimensional weight
             // is also written back through the ref argument.
@@ -2869,7 +2872,7 @@ namespace daltedor.rates.International
                 try
                 {
                     result = consolidatorRateSet.GetInternationalServiceRate(countryId, regionId, zone, weightInOunces,
-                        mailClass, packageType, consolidatorType, eRatingDataType, shipToConsolidator, shipDate, isMachinable, ref isNsa, sourceZip, destinationPostalCode, contentType, isUPSAndOverSizedPieceSurchargeIsApplicable);
+                        mailClass, packageType, consolidatorType, eRatingDataType, shipToConsolidator, shipDate, isMachinable, out isNsa, sourceZip, destinationPostalCode, contentType, isUPSAndOverSizedPieceSurchargeIsApplicable);
                 }
                 catch (Exception e)
                 {
@@ -2902,7 +2905,7 @@ namespace daltedor.rates.International
             RateSet consolidatorRateSet = Utils.GetConsolidatorRateSet(RateCalc, consolidatorType);
             if (consolidatorRateSet != null)
             {
-                result = consolidatorRateSet.GetInternationalServiceAddOnRate(countryId, weightInOunces, mailClass, packageType, eRatingDataType, shipDate, insuredValue, ref isNsa, addOnType, sourceZip, destinationPostalCode);
+                result = consolidatorRateSet.GetInternationalServiceAddOnRate(countryId, weightInOunces, mailClass, packageType, eRatingDataType, shipDate, insuredValue, out isNsa, addOnType, sourceZip, destinationPostalCode);
             }
             return result;
         }
@@ -2918,7 +2921,7 @@ namespace daltedor.rates.International
             RateSet consolidatorRateSet = Utils.GetConsolidatorRateSet(RateCalc, consolidatorType);
             if (consolidatorRateSet != null)
             {
-                result = consolidatorRateSet.GetInternationalServiceSurchargeRate(countryId, weightInOunces, mailClass, packageType, consolidatorType, eRatingDataType, shipDate, ref isNsa, surchargeType, sourceZip, destinationPostalCode);
+                result = consolidatorRateSet.GetInternationalServiceSurchargeRate(countryId, weightInOunces, mailClass, packageType, consolidatorType, eRatingDataType, shipDate, out isNsa, surchargeType, sourceZip, destinationPostalCode);
             }
             return result;
         }
@@ -3039,7 +3042,7 @@ namespace daltedor.rates.International
 
                 RateSet rs = Utils.GetConsolidatorRateSet(RateCalc, Carrier.DhlExpress);
                 MailClass service_type = rate.ServiceType;
-                rs.GetMaxDimension(service_type, rate.PackageType, rate.ShipDate, rate.ToCountryID, ref max_length, ref max_girth_plus_length, ref max_thickness, ref max_L_plus_W_plus_2H);
+                rs.GetMaxDimension(service_type, rate.PackageType, rate.ShipDate, rate.ToCountryID, out max_length, out max_girth_plus_length, out max_thickness, out max_L_plus_W_plus_2H);
                 List<double> max_dimensions = new List<double>(0);
                 max_dimensions.Add((double)max_length);
                 max_dimensions.Add((double)max_thickness);
@@ -3060,7 +3063,7 @@ namespace daltedor.rates.International
             else if (Utils.IsFedExInternationalConsolidator(rate.ServiceType))
             {
                 RateSet consolidatorRateSet = Utils.GetConsolidatorRateSet(RateCalc, rate.GetCarrierType());
-                consolidatorRateSet.GetMaxDimension(rate.ServiceType, rate.PackageType, rate.ShipDate, rate.ToCountryID, ref max_length, ref max_girth_plus_length, ref max_thickness, ref max_L_plus_W_plus_2H);
+                consolidatorRateSet.GetMaxDimension(rate.ServiceType, rate.PackageType, rate.ShipDate, rate.ToCountryID, out max_length, out max_girth_plus_length, out max_thickness, out max_L_plus_W_plus_2H);
                 if(Utils.GetLongestDimension(rate) > max_length)
                 {
                     string str = "The package's longest side must be less than or equal to "
@@ -3182,7 +3185,7 @@ namespace daltedor.rates.International
                 {
                     service_type = MailClass.FirstClassMailInternational;
                 }
-                rs.GetMaxDimension(service_type, rate.PackageType, rate.ShipDate, rate.ToCountryID, ref max_length, ref max_girth_plus_length, ref max_thickness, ref max_L_plus_W_plus_2H);
+                rs.GetMaxDimension(service_type, rate.PackageType, rate.ShipDate, rate.ToCountryID, out max_length, out max_girth_plus_length, out max_thickness, out max_L_plus_W_plus_2H);
                 // A max length of 0, or a girth and thickness of both 0, means the tables give no
                 // limit, so the check is skipped.
                 if (max_length == 0 || (max_girth_plus_length == 0 && max_thickness == 0))

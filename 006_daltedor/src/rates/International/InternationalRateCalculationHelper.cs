@@ -1,7 +1,6 @@
 using daltedor.altalix.rates.protocol;
 using System;
 using System.Collections.Generic;
-using DALTEDOR.Common.DotNetEx.Exceptions;
 
 namespace daltedor.rates.International
 {

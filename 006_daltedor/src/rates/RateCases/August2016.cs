@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using RateAPI;
 using System.Linq;
-using daltedor.rates.Calculations;
 using protocol = daltedor.altalix.rates.protocol;
 using RateSet = RateAPI.RateSet.Minimalistic.RateSet;
 using daltedor.rates.domestic;

@@ -5,10 +5,6 @@ using RateAPI;
 using RateAPI.RateSet.Minimalistic;
 using Daltedor.Common.PostalProtocol;
 using daltedor.common;
-using daltedor.crm.logger;
-using daltedor.ingredient.config.representation;
-using daltedor.product;
-using daltedor.product.ingredient;
 using daltedor.rates;
 using daltedor.altalix.rates.protocol;
 
@@ -455,7 +451,7 @@ namespace daltedor.rates.domestic
             RateSet consolidatorRS;
             if (RateCalc.ConsolidatorRatesets.TryGetValue((rate.GetCarrierType()), out consolidatorRS))
             {
-                decimal ounces = consolidatorRS.GetGPParcelSelectEffectiveWeight(rate.PackageType, ((decimal)tenthOfOunces) / 10, volume, zone, rate.ShipDate, rate.RectangularShaped, ref rate.DimWeighting, ref rate.DimWeight);
+                decimal ounces = consolidatorRS.GetGPParcelSelectEffectiveWeight(rate.PackageType, ((decimal)tenthOfOunces) / 10, volume, zone, rate.ShipDate, rate.RectangularShaped, out rate.DimWeighting, out rate.DimWeight);
                 return (int)(ounces * 10);
             }
             else
@@ -1050,8 +1046,8 @@ namespace daltedor.rates.domestic
             if (DomesticRateCalculationHelper.HasUSPSDomesticRateSetZipException(rate.ServiceType, rate.PackageType))
             {
                 int zipExclusionSetId = 0;
-                if (RateCalc.PostalRS.HasZipExclusion(rate.ShipDate, Utils.Get3DigitZipCode(rate.FromZIPCode), ref zipExclusionSetId) ||
-                    RateCalc.PostalRS.HasZipExclusion(rate.ShipDate, Utils.Get3DigitZipCode(rate.ToZIPCode), ref zipExclusionSetId))
+                if (RateCalc.PostalRS.HasZipExclusion(rate.ShipDate, Utils.Get3DigitZipCode(rate.FromZIPCode), out zipExclusionSetId) ||
+                    RateCalc.PostalRS.HasZipExclusion(rate.ShipDate, Utils.Get3DigitZipCode(rate.ToZIPCode), out zipExclusionSetId))
                 {
                     if (!calculatePriceOnly)
                     {
@@ -1166,7 +1162,7 @@ namespace daltedor.rates.domestic
                             && Utils.IsUspsReturnSupportedFCPackage(rate.PackageType)
                             && rate.ContainsAddonType(AddOnType.USPSReturn));
                         amount = RateCalc.PostalRS.GetFirstClassMailRate(ouncesWithDecimal, rate.Zone, rate.PackageType, rate.ShipDate, rate.NonMachinable,
-                            rate.RectangularShaped, contentsOnlyFlatRate, ref rate.IsNSA, ref rate.NonMachinableSurcharge, ref rate.IsRetail,
+                            rate.RectangularShaped, contentsOnlyFlatRate, out rate.IsNSA, out rate.NonMachinableSurcharge, ref rate.IsRetail,
                             RateCases.January2019.IsInEffect(specialRatingRule));
                         break;
                     }
@@ -1192,7 +1188,7 @@ namespace daltedor.rates.domestic
                             amount = 0;
                             break;
                         }
-                        amount = RateCalc.PostalRS.GetExpressMailRate(ouncesWithDecimal, rate.Zone, rate.PackageType, rate.ShipDate, rate.Netstamp || rate.IsRetail, ref rate.IsNSA);
+                        amount = RateCalc.PostalRS.GetExpressMailRate(ouncesWithDecimal, rate.Zone, rate.PackageType, rate.ShipDate, rate.Netstamp || rate.IsRetail, out rate.IsNSA);
                         s = "GetRate: returning from RateSet.GetExpressMailRate: amount = " + amount; log.Debug(s);
                         break;
                     }
@@ -1254,7 +1250,7 @@ namespace daltedor.rates.domestic
                             if (DomesticRateCalculationHelper.IsSoftPackAndPaddedEnvelopeCubicPricingApplicable(rate, RateCalc.RateSetId, specialRatingRule, out cubicVolume))
                             {
                                 cubicPrice = RateCalc.PostalRS.GetPriorityMailCubicRate((decimal)cubicVolume / 10m, ouncesWithDecimal, rate.Zone, rate.ShipDate, rate.Netstamp || rate.IsRetail,
-                                    contentsOnlyFlatRate, ref cubicPriceIsNsa);
+                                    contentsOnlyFlatRate, out cubicPriceIsNsa);
 
                                 if ((cubicPrice != 0m) && (cubicVolume != 0) &&
                                     // Use cubic pricing if cost is cheaper or client explicitly requested it
@@ -1285,7 +1281,7 @@ namespace daltedor.rates.domestic
                                         cubicVolume = (int)Math.Ceiling(DomesticRateCalculationHelper.RoundDownToQuarterInch(rate.Length) * DomesticRateCalculationHelper.RoundDownToQuarterInch(rate.Width) * DomesticRateCalculationHelper.RoundDownToQuarterInch(rate.Height) * 10);
                                     }
 
-                                    cubicPrice = RateCalc.PostalRS.GetPriorityMailCubicRate((decimal)cubicVolume / 10m, ouncesWithDecimal, rate.Zone, rate.ShipDate, rate.Netstamp || rate.IsRetail, contentsOnlyFlatRate, ref cubicPriceIsNsa);
+                                    cubicPrice = RateCalc.PostalRS.GetPriorityMailCubicRate((decimal)cubicVolume / 10m, ouncesWithDecimal, rate.Zone, rate.ShipDate, rate.Netstamp || rate.IsRetail, contentsOnlyFlatRate, out cubicPriceIsNsa);
 
                                     if ((cubicPrice != 0m) && (cubicVolume != 0) &&
                                         // Use cubic pricing if cost is cheaper or client explicitly requested it
@@ -1314,7 +1310,7 @@ namespace daltedor.rates.domestic
                             {
                                 // no data available for determining cubic price, so get cubic price by sending min cubic (i.e 0.1 cube)
                                 cubicVolume = 1;
-                                cubicPrice = RateCalc.PostalRS.GetPriorityMailCubicRate(((decimal)cubicVolume / 10m), ouncesWithDecimal, rate.Zone, rate.ShipDate, rate.Netstamp || rate.IsRetail, contentsOnlyFlatRate, ref cubicPriceIsNsa);
+                                cubicPrice = RateCalc.PostalRS.GetPriorityMailCubicRate(((decimal)cubicVolume / 10m), ouncesWithDecimal, rate.Zone, rate.ShipDate, rate.Netstamp || rate.IsRetail, contentsOnlyFlatRate, out cubicPriceIsNsa);
                                 if (cubicPrice != 0m)
                                 {
                                     rate.CubicPricing = true;
@@ -1351,7 +1347,7 @@ namespace daltedor.rates.domestic
                         }
 
                         amount = RateCalc.PostalRS.GetParcelSelectRate(ouncesWithDecimal, rate.Zone, (decimal)Utils.GetLengthPlusGirthOfPackage(rate), rate.PackageType,
-                            rate.ShipDate, rate.CanPrintPSLW, rate.DestinationFacilityType, rate.SortType, contentsOnlyFlatRate, ref machinable, ref parcelSelectLightWeight, ref rate.IsNSA);
+                            rate.ShipDate, rate.CanPrintPSLW, rate.DestinationFacilityType, rate.SortType, contentsOnlyFlatRate, ref machinable, ref parcelSelectLightWeight, out rate.IsNSA);
 
                         // The rate set may change machinable and parcelSelectLightWeight through
                         // ref, so these flags reflect what was actually priced, not what was
@@ -1375,7 +1371,7 @@ namespace daltedor.rates.domestic
                                 // Determine cubic volume
                                 if (DomesticRateCalculationHelper.IsSoftPackAndPaddedEnvelopeCubicPricingApplicable(rate, RateCalc.RateSetId, specialRatingRule, out cubicVolume))
                                 {
-                                    cubicPrice = RateCalc.PostalRS.GetParcelSelectCubicRate((decimal)cubicVolume / 10m, rate.Zone, rate.ShipDate, ref dummy);
+                                    cubicPrice = RateCalc.PostalRS.GetParcelSelectCubicRate((decimal)cubicVolume / 10m, rate.Zone, rate.ShipDate, out dummy);
 
                                     // Use cubic pricing if cost is cheaper or client explicitly requested it
                                     if ((cubicPrice != 0m && cubicVolume != 0) &&
@@ -1400,7 +1396,7 @@ namespace daltedor.rates.domestic
                                             cubicVolume = (int)Math.Ceiling(DomesticRateCalculationHelper.RoundDownToQuarterInch(rate.Length) * DomesticRateCalculationHelper.RoundDownToQuarterInch(rate.Width) * DomesticRateCalculationHelper.RoundDownToQuarterInch(rate.Height) * 10);
                                         }
 
-                                        cubicPrice = RateCalc.PostalRS.GetParcelSelectCubicRate((decimal)cubicVolume / 10m, rate.Zone, rate.ShipDate, ref dummy);
+                                        cubicPrice = RateCalc.PostalRS.GetParcelSelectCubicRate((decimal)cubicVolume / 10m, rate.Zone, rate.ShipDate, out dummy);
 
                                         if ((cubicPrice != 0m && cubicVolume != 0) &&
                                             ((cubicPrice < amount) || ((rate.UseCubicPricing != null && (bool)rate.UseCubicPricing == true))))
@@ -1426,7 +1422,7 @@ namespace daltedor.rates.domestic
                                     // we're here because no data available for determining cubic price
                                     // so get cubic price by sending min cubic (i.e 0.1 cube) to GetCubicRate()
                                     cubicVolume = 1;
-                                    cubicPrice = RateCalc.PostalRS.GetParcelSelectCubicRate((decimal)cubicVolume / 10m, rate.Zone, rate.ShipDate, ref dummy);
+                                    cubicPrice = RateCalc.PostalRS.GetParcelSelectCubicRate((decimal)cubicVolume / 10m, rate.Zone, rate.ShipDate, out dummy);
 
                                     if (cubicPrice != 0m)
                                     {
@@ -1458,7 +1454,7 @@ namespace daltedor.rates.domestic
 
                 case MailClass.RetailGround:
                     {
-                        amount = RateCalc.PostalRS.GetRetailGroundRate(ouncesWithDecimal, rate.Zone, (decimal)Utils.GetLengthPlusGirthOfPackage(rate), rate.PackageType, rate.ShipDate, ref rate.IsNSA);
+                        amount = RateCalc.PostalRS.GetRetailGroundRate(ouncesWithDecimal, rate.Zone, (decimal)Utils.GetLengthPlusGirthOfPackage(rate), rate.PackageType, rate.ShipDate, out rate.IsNSA);
                         break;
                     }
 
@@ -1494,7 +1490,7 @@ namespace daltedor.rates.domestic
                     {
                         bool toApoFpoState = Address_Knowledge.StateAbbrs.IsAPOFPOState(rate.ToState);
                         amount = RateCalc.PostalRS.GetUspsReturnRate(ouncesWithDecimal, rate.Zone, rate.PackageType, rate.ShipDate, rate.Netstamp || rate.IsRetail,
-                            Utils.IsOpenAndDistributePackageType(rate.PackageType), rate.DestinationFacilityType == DestinationFacilityTypeV1.ElectronicOption, toApoFpoState, ref rate.IsNSA, ref useReturnCubicRate);
+                            Utils.IsOpenAndDistributePackageType(rate.PackageType), rate.DestinationFacilityType == DestinationFacilityTypeV1.ElectronicOption, toApoFpoState, out rate.IsNSA, out useReturnCubicRate);
 
                         if ((rate.UseCubicPricing == null) || (rate.UseCubicPricing.Value == true))
                         {
@@ -1505,7 +1501,7 @@ namespace daltedor.rates.domestic
 
                             if (DomesticRateCalculationHelper.IsSoftPackAndPaddedEnvelopeCubicPricingApplicable(rate, RateCalc.RateSetId, specialRatingRule, out cubicVolume))
                             {
-                                cubicPrice = RateCalc.PostalRS.GetUspsReturnCubicRate((decimal)cubicVolume / 10m, ouncesWithDecimal, rate.Zone, rate.ShipDate, rate.Netstamp || rate.IsRetail, ref cubicPriceIsNsa, ref cubicRatesNotDefined);
+                                cubicPrice = RateCalc.PostalRS.GetUspsReturnCubicRate((decimal)cubicVolume / 10m, ouncesWithDecimal, rate.Zone, rate.ShipDate, rate.Netstamp || rate.IsRetail, out cubicPriceIsNsa, out cubicRatesNotDefined);
 
                                 // When the return rate set signals a return cubic rate and cubic
                                 // rates are defined, the cubic price replaces the amount even if
@@ -1539,7 +1535,7 @@ namespace daltedor.rates.domestic
                                         cubicVolume = (int)Math.Ceiling(DomesticRateCalculationHelper.RoundDownToQuarterInch(rate.Length) * DomesticRateCalculationHelper.RoundDownToQuarterInch(rate.Width) * DomesticRateCalculationHelper.RoundDownToQuarterInch(rate.Height) * 10);
                                     }
 
-                                    cubicPrice = RateCalc.PostalRS.GetUspsReturnCubicRate((decimal)cubicVolume / 10m, ouncesWithDecimal, rate.Zone, rate.ShipDate, rate.Netstamp || rate.IsRetail, ref cubicPriceIsNsa, ref cubicRatesNotDefined);
+                                    cubicPrice = RateCalc.PostalRS.GetUspsReturnCubicRate((decimal)cubicVolume / 10m, ouncesWithDecimal, rate.Zone, rate.ShipDate, rate.Netstamp || rate.IsRetail, out cubicPriceIsNsa, out cubicRatesNotDefined);
 
                                     if (useReturnCubicRate && !cubicRatesNotDefined)
                                     {
@@ -1567,7 +1563,7 @@ namespace daltedor.rates.domestic
                             else if (rate.UseCubicPricing == null)
                             {
                                 cubicVolume = 1;
-                                cubicPrice = RateCalc.PostalRS.GetUspsReturnCubicRate((decimal)cubicVolume / 10m, ouncesWithDecimal, rate.Zone, rate.ShipDate, rate.Netstamp || rate.IsRetail, ref cubicPriceIsNsa, ref cubicRatesNotDefined);
+                                cubicPrice = RateCalc.PostalRS.GetUspsReturnCubicRate((decimal)cubicVolume / 10m, ouncesWithDecimal, rate.Zone, rate.ShipDate, rate.Netstamp || rate.IsRetail, out cubicPriceIsNsa, out cubicRatesNotDefined);
                                 if (cubicPrice != 0m)
                                 {
                                     rate.CubicPricing = true;
@@ -1858,7 +1854,7 @@ namespace daltedor.rates.domestic
                     contentsOnlyFlatRate,
                     ref nonmachinable,
                     ref nsaApplies,
-                    ref isParcelSelectLightWeight);
+                    out isParcelSelectLightWeight);
 
                 return nsaApplies;
             }
@@ -2551,7 +2547,7 @@ namespace daltedor.rates.domestic
             if (Utils.IsFedExDomesticConsolidator(rate.ServiceType))
             {
                 RateSet fedexRS = Utils.GetConsolidatorRateSet(RateCalc, rate.GetCarrierType());
-                fedexRS.GetMaxDimension(rate.ServiceType, rate.PackageType, rate.ShipDate, rate.ToCountryID, ref Max_Dimension, ref Max_Length_Plus_Girth, ref Min_Dimension, ref Min_Length_Plus_Girth);
+                fedexRS.GetMaxDimension(rate.ServiceType, rate.PackageType, rate.ShipDate, rate.ToCountryID, out Max_Dimension, out Max_Length_Plus_Girth, out Min_Dimension, out Min_Length_Plus_Girth);
 
                 if (Utils.GetLongestDimension(rate) > Max_Dimension)
                 {
@@ -3719,7 +3715,7 @@ namespace daltedor.rates.domestic
             Boolean isPMNonElectronicOption = (rate.ServiceType == MailClass.PriorityMail) ?
                 (rate.DestinationFacilityType != DestinationFacilityTypeV1.ElectronicOption) : false;
 
-            return Daltedor.Common.RateCategory.RateCategory.GetFourDigitMailCategory(classOfMail, (Daltedor.Common.RateCategory.FormFactor)form, priceCategoryIn, isNonMachinable, isToApoFpo, isHeavyWt, (Daltedor.Common.RateCategory.CubicTier)cubeTier,
+            return Daltedor.Common.RateCategory.RateCategory.GetFourDigitMailCategory((Daltedor.Common.RateCategory.MailService)classOfMail, (Daltedor.Common.RateCategory.FormFactor)form, priceCategoryIn, isNonMachinable, isToApoFpo, isHeavyWt, (Daltedor.Common.RateCategory.CubicTier)cubeTier,
                 isSundayHolidayDelivery, isExpress1030Delivery, srl, isPSLW, isPSLW_Nonmachinable, isSoftPackCubic, isPMNonElectronicOption, rate.DimWeighting == "Y", specialRatingRule, rate.NonMachinableSurchargeApplied, false, rate.ResellerId);
         }
 

@@ -5,12 +5,10 @@ using daltedor.altalix.rates;
 using daltedor.altalix.rates.protocol;
 using daltedor.common.dotnetex.exceptions;
 using daltedor.rates;
-using daltedor.utils;
 using RateAPI;
 using RateAPI.RateSet.Minimalistic;
 using Address_Knowledge;
 using System.Diagnostics;
-using DALTEDOR.Common.DotNetEx;
 
 namespace daltedor.rates.domestic
 {
@@ -1158,7 +1156,7 @@ namespace daltedor.rates.domestic
         /// </summary>
         private static bool IsImpbNotSupportedPrintLayout(string layout)
         {
-            foreach (Configurations.ImpbNotSupportedElement elem in Configurations.ImpbNotSupportedSection.ElementsInstance)
+            foreach (daltedor.altalix.rates.Configurations.ImpbNotSupportedElement elem in daltedor.altalix.rates.Configurations.ImpbNotSupportedSection.ElementsInstance)
             {
                 if (string.Compare(elem.Name, layout, true) == 0)
                     return true;
@@ -1188,7 +1186,7 @@ namespace daltedor.rates.domestic
         /// </summary>
         public static bool IsANetstampLayout(string layout)
         {
-            foreach (Configurations.NetStampsLayoutElement stamp in Configurations.NetStampsLayoutSection.ElementsInstance)
+            foreach (daltedor.altalix.rates.Configurations.NetStampsLayoutElement stamp in daltedor.altalix.rates.Configurations.NetStampsLayoutSection.ElementsInstance)
             {
                 if (stamp.Name == layout)
                     return true;

@@ -537,7 +537,7 @@ namespace DbApi.DataProviders.Odbc
             if (!string.IsNullOrEmpty(field) && int.TryParse(field, out number))
             {
                 CustomsContentType value = (CustomsContentType)number;
-                if (value.IsValid())
+                if (Validating.IsValid(value))
                 {
                     cct = value;
                     return true;

@@ -1,6 +1,5 @@
-using MailServices;
+using static DbApi.MailServices;
 
-using PackageInformation = SmuiOrig.StampsPackageManager.PackageInformation;
 
 namespace DbApi.DataProviders.Odbc {
 	/// <summary>

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 using DbApi.Profiles;
 using SmuiOrig;
-using DbApiBatch;
+using static DbApi.DbApiBatch;
 
 namespace DbApi.DataProviders.Odbc
 {

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 
 using SmuiOrig;
-using DbApiBatch;
+using static DbApi.DbApiBatch;
 using DbApi.Profiles;
 
 namespace DbApi.DataProviders.Odbc

@@ -484,7 +484,7 @@ namespace DbApi.DataProviders.Odbc
             {
                 if ( ! string.IsNullOrEmpty( value ) )
                 {
-                    if ( this.provider.WeightUnit == WeightUnitType.Ounces )
+                    if ( this.provider.WeightUnit == WeightUnit.Ounces )
                     {
                         postbackValue = value;
                     }

@@ -11,8 +11,6 @@ using DbApi;
 using DbApi.BatchShippingServer;
 
 using SmuiApi = SmuiOrig.SmuiApi;
-using ComInterop;
-using Stamps.MobileLib;
 
 namespace DbApi.DataProviders.WebStores
 {

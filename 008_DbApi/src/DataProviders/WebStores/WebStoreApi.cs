@@ -6,7 +6,6 @@ using System.Xml.Serialization;
 using System.Collections.Generic;
 using System.IO;
 using DbApi.BatchShippingServer;
-using DbApi.ExpressLabels;
 using SmuiOrig;
 
 namespace DbApi.DataProviders.WebStores

@@ -9,7 +9,6 @@ using DbApi.DataProviders.WebStores;
 using DbApi.Profiles;
 using DbApi.SSBatchSeverInterface;
 using SmuiOrig;
-using Otherstuff;
 using DbApi.UI;
 using DbApi.BatchShippingServer;
 
@@ -398,7 +397,7 @@ namespace DbApi.DataProviders.WebStores
         {
             LordezoDocument wsDoc = LordezoDocument.CreateNewDocument();
 
-            varConversionFilter filter = GetShipmentFilter.AllowOrderIdOnly(orderId);
+            var filter = GetShipmentFilter.AllowOrderIdOnly(orderId);
 
             try
             {

@@ -4,7 +4,6 @@ using System;
 
 namespace DbApi.Profiles.Version1
 {
-    using SmuiOrigActionMap = System.Collections.Generic.SortedDictionary<SmuiOrig.SmuiActionKeys, string>;
 
 	//--------------------------------------------------------------------
 	// Class to handle serailization of a Dictionary<>

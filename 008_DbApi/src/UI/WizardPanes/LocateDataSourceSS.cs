@@ -404,7 +404,7 @@ namespace DbApi.UI.WizardPanes
             // 
             // pictureBoxHeaderWarning
             // 
-            this.pictureBoxHeaderWarning.Image = Resources.WarningHS;
+            this.pictureBoxHeaderWarning.Image = Properties.Resources.WarningHS;
             this.pictureBoxHeaderWarning.Location = new Point(6, 80);
             this.pictureBoxHeaderWarning.Name = "pictureBoxHeaderWarning";
             this.pictureBoxHeaderWarning.Size = new Size(16, 16);

@@ -5,7 +5,6 @@ using System.Collections.Generic;
 
 using DbApi;
 using DbApi.Profiles;
-using DbApi.Debug;
 using DbApi.DataProviders.Odbc;
 
 

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 
-using RateAPI.Primitives;
 using Newtonsoft.Json;
 
 namespace RateAPI.RateSet.Minimalistic
@@ -54,7 +53,7 @@ namespace RateAPI.RateSet.Minimalistic
         /// <summary>
         /// Defaults to USPS. A carrier with no entry is never a holiday.
         /// </summary>
-        static public bool IsPostalHoliday(DateTime searchDate, daltedor.altalix.rates.protocol.Carrier carrier = daltedor.altalix.rates.protocol.Carrier.USPS)
+        static public bool IsPostalHoliday(DateTime searchDate, daltedor.altalix.rates.protocol.Carrier carrier = daltedor.altalix.rates.protocol.Carrier.Usps)
         {
             // If the carrier is not in the system, return a false.
             if (!holidayList_.ContainsKey(carrier))
@@ -279,8 +278,12 @@ namespace RateAPI.RateSet.Minimalistic
             return iLimit - dowLimit;
         }
 
+        /// <summary>
+        /// Registers the carrier's holidays, replacing any it had.
+        /// </summary>
         static public void AddHolidays(TableRecord<TableRecord<PostalHolidayRecord, int>, int> holidayData, daltedor.altalix.rates.protocol.Carrier carrier)
         {
+            holidayList_[carrier] = holidayData;
         }
 
         /// <summary>

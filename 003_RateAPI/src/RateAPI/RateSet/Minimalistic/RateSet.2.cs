@@ -3,18 +3,14 @@
 using System;
 using System.Collections.Generic;
 using Daltedor.Common;
-using DALTEDOR.Common.DotNetEx.Exceptions;
-using DALTEDOR.Common.Utils.Miscellaneous;
 using Daltedor.Common.PostalProtocol;
 using daltedor.altalix.rates.protocol;
 
 using daltedor.rates;
-using RateTableHashtable = System.Collections.Generic.Dictionary<RateTableIndicator, IValueRecordBase>;
+using RateTableHashtable = System.Collections.Generic.Dictionary<RateAPI.RateSet.Minimalistic.RateTableIndicator, RateAPI.RateSet.Minimalistic.IValueRecordBase>;
 
-using RateCategory = Daltedor.Common.RateCategory;
-using ProtocolValues = daltedor.altalix.rates.protocol.ProtocolValues;
+using PriceCategory = Daltedor.Common.RateCategory.PriceCategory;
 
-using Daltedor.Common.RateCategory;
 
 #endregion
 

@@ -1,14 +1,9 @@
-using RateCategory;
-using DALTEDOR.Common.Diagnostics;
 using daltedor.altalix.rates.protocol;
-using daltedor.altalix.ratebase;
-using daltedor.altalix.Cache;
-using daltedor.altalix.ratebase.Exceptions;
 using System;
 
 namespace RateAPI.RateSet.Minimalistic
 {
-    public partial class RateSet : RateBase
+    public partial class RateSet
     {
         #region Domestic Insurance
 
@@ -33,8 +28,8 @@ namespace RateAPI.RateSet.Minimalistic
                 ratingDataType = RatingDataType.ParcelGuard;
             }
 
-            tabularInsuranceRates = GetRateTable<decimal, ValueUpperCutoff>(valueBasedRateTableId, shipDate, ratingDataType);
-            incrementalInsuranceRates = GetRateTable<decimal, ValueUpperCutoff>(incrementalRateTableId, shipDate, ratingDataType);
+            tabularInsuranceRates = (RateValueTable<decimal, ValueUpperCutoff, ValueUpperCutoff>)GetRateTable<decimal, ValueUpperCutoff>(valueBasedRateTableId, shipDate, ratingDataType);
+            incrementalInsuranceRates = (IncrementalRates)GetRateTable<decimal, ValueUpperCutoff>(incrementalRateTableId, shipDate, ratingDataType);
 
             maxInsuranceAmount = GetInsuranceMaxAmount(tabularInsuranceRates, incrementalInsuranceRates);
 
@@ -67,8 +62,8 @@ namespace RateAPI.RateSet.Minimalistic
                 ratingDataType = RatingDataType.ParcelGuard;             
             }
 
-            tabularInsuranceRates = GetRateTable<decimal, ValueUpperCutoff>(valueBasedRateTableId, shipDate, ratingDataType);
-            incrementalInsuranceRates = GetRateTable<decimal, ValueUpperCutoff>(incrementalRateTableId, shipDate,ratingDataType);
+            tabularInsuranceRates = (RateValueTable<decimal, ValueUpperCutoff, ValueUpperCutoff>)GetRateTable<decimal, ValueUpperCutoff>(valueBasedRateTableId, shipDate, ratingDataType);
+            incrementalInsuranceRates = (IncrementalRates)GetRateTable<decimal, ValueUpperCutoff>(incrementalRateTableId, shipDate,ratingDataType);
 
             insuranceRate = GetInsuranceRate(insuredAmount, tabularInsuranceRates, incrementalInsuranceRates);
 
@@ -153,7 +148,7 @@ namespace RateAPI.RateSet.Minimalistic
 
             if (tableIndicator != RateTableIndicator.Unknown)
             {
-                RateValueTable<decimal, ValueUpperCutoff, ValueUpperCutoff> insuranceRate = GetRateTable<decimal, ValueUpperCutoff>(tableIndicator, shipDate, RatingDataType.Domestic);
+                RateValueTable<decimal, ValueUpperCutoff, ValueUpperCutoff> insuranceRate = (RateValueTable<decimal, ValueUpperCutoff, ValueUpperCutoff>)GetRateTable<decimal, ValueUpperCutoff>(tableIndicator, shipDate, RatingDataType.Domestic);
 
                 // Walks the leading rows whose rate is 0 and keeps the last one, stopping at the
                 // first nonzero rate. Example: rows with cutoffs 50 at 0.00, 100 at 2.45 and 200

@@ -1,8 +1,5 @@
 using System;
-using daltedor.thirdparty.patternmatching.criteriatree;
-using daltedor.rates.ratecategory;
 using daltedor.altalix.rates.protocol;
-using daltedor.postalcodeservices.protocol;
 using Daltedor.Common.PostalProtocol;
 
 namespace RateAPI.RateSet.Minimalistic

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using daltedor.altalix.rates.protocol;
 using Daltedor.Common.PostalProtocol;
-using daltedor.shared;
 
 namespace RateAPI.RateSet.Minimalistic
 {

@@ -1,7 +1,5 @@
 using System;
 using daltedor.altalix.rates.protocol;
-using daltedor.altalix.shared.exception;
-using daltedor.altalix.rates.types;
 
 namespace RateAPI.RateSet.Minimalistic
 {

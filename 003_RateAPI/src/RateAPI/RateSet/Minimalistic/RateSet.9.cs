@@ -1,9 +1,7 @@
 using System;
 
-using RateAPI.Primitives;
 using Newtonsoft.Json;
 
-using RateAPI.PMorRateValues;
 
 namespace RateAPI.RateSet.Minimalistic {
     public partial class RateSet {

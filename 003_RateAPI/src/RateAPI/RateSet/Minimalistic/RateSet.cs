@@ -384,9 +384,9 @@ namespace RateAPI.RateSet.Minimalistic
         {
             new ConsolidatorDefaultDimensionLookupEntry(Carrier.UPS, PackageType.Tube, RateTableIndicator.UPSTubeDefaultLength, RateTableIndicator.UPSTubeDefaultWidth, RateTableIndicator.UPSTubeDefaultHeight),
             new ConsolidatorDefaultDimensionLookupEntry(Carrier.UPS, PackageType.Pack, RateTableIndicator.UPSPakDefaultLength, RateTableIndicator.UPSPakDefaultWidth, RateTableIndicator.UPSPakDefaultHeight),
-            new ConsolidatorDefaultDimensionLookupEntry(Carrier.UPS, PackageType.ExpressBox, RateTableIndicator.UPSExpressSmallBoxDefaultHeight, RateTableIndicator.UPSExpressSmallBoxDefaultWidth, RateTableIndicator.UPSExpressSmallBoxDefaultHeight),
-            new ConsolidatorDefaultDimensionLookupEntry(Carrier.UPS, PackageType.ExpressBox10kg, RateTableIndicator.UPSExpressMediumBoxDefaultHeight, RateTableIndicator.UPSExpressMediumBoxDefaultWidth, RateTableIndicator.UPSExpressMediumBoxDefaultHeight),
-            new ConsolidatorDefaultDimensionLookupEntry(Carrier.UPS, PackageType.ExpressBox25kg, RateTableIndicator.UPSExpressLargeBoxDefaultHeight, RateTableIndicator.UPSExpressLargeBoxDefaultWidth, RateTableIndicator.UPSExpressLargeBoxDefaultHeight),
+            new ConsolidatorDefaultDimensionLookupEntry(Carrier.UPS, PackageType.ExpressBox, RateTableIndicator.UPSExpressSmallBoxDefaultLength, RateTableIndicator.UPSExpressSmallBoxDefaultWidth, RateTableIndicator.UPSExpressSmallBoxDefaultHeight),
+            new ConsolidatorDefaultDimensionLookupEntry(Carrier.UPS, PackageType.ExpressBox10kg, RateTableIndicator.UPSExpressMediumBoxDefaultLength, RateTableIndicator.UPSExpressMediumBoxDefaultWidth, RateTableIndicator.UPSExpressMediumBoxDefaultHeight),
+            new ConsolidatorDefaultDimensionLookupEntry(Carrier.UPS, PackageType.ExpressBox25kg, RateTableIndicator.UPSExpressLargeBoxDefaultLength, RateTableIndicator.UPSExpressLargeBoxDefaultWidth, RateTableIndicator.UPSExpressLargeBoxDefaultHeight),
         };
     }
 }

@@ -79,7 +79,8 @@ namespace RateAPI.RateSet.Minimalistic
                 currIKeyObject = iDictCurrObj[currIkey];
             }
 
-            return false;
+            // The keys lead to the set of values; the value must be in it.
+            return ((System.Collections.Generic.ICollection<T>)currIKeyObject).Contains(valueToFind);
         }
 
         /// <summary>
@@ -128,11 +129,11 @@ namespace RateAPI.RateSet.Minimalistic
 
         internal sealed override object InitializeNativeJSONObject(string jSONString)
         {
-            return null;
+            return Newtonsoft.Json.JsonConvert.DeserializeObject<System.Collections.Generic.Dictionary<string, System.Collections.Generic.HashSet<T>>>(jSONString);
         }
 
         /// <summary>
-        /// Exists checker where the value contained in the set isn't considered when checking if the exists is true or false.
+        /// Exists checker: the value is looked up in the set held under the key(s).
         /// When 'true' is returned the value exists. When 'false' is returned the value doesn't exists.
         /// </summary>
         /// <param name="key0"></param>
@@ -159,7 +160,7 @@ namespace RateAPI.RateSet.Minimalistic
         }
 
         /// <summary>
-        /// Exists checker where the value contained in the set isn't considered when checking if the exists is true or false.
+        /// Exists checker: the value is looked up in the set held under the key(s).
         /// When 'true' is returned the value exists. When 'false' is returned the value doesn't exists.
         /// </summary>
         /// <param name="countryCode"></param>
@@ -194,7 +195,7 @@ namespace RateAPI.RateSet.Minimalistic
         }
 
         /// <summary>
-        /// Exists checker where the value contained in the set isn't considered when checking if the exists is true or false.
+        /// Exists checker: the value is looked up in the set held under the key(s).
         /// When 'true' is returned the value exists. When 'false' is returned the value doesn't exists.
         /// </summary>
         /// <param name="countryCode"></param>

@@ -2,7 +2,6 @@ using System;
 using System.Text;
 using System.Collections.Generic;
 
-using RateAPI.Primitives;
 using Newtonsoft.Json;
 
 namespace RateAPI.RateSet.Minimalistic

@@ -798,7 +798,7 @@ namespace RateAPI.RateSet.Minimalistic
         }
         internal sealed override object InitializeNativeJSONObject(string jSONString)
         {
-            return null;
+            return JsonConvert.DeserializeObject<HashSet<T>>(jSONString);
         }
 
         /// <summary>

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 
-using RateAPI.Primitives;
 using Newtonsoft.Json;
 
 namespace RateAPI.RateSet.Minimalistic

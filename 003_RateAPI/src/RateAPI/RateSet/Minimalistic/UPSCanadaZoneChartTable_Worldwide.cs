@@ -1,5 +1,4 @@
 using Daltedor.Common.PostalProtocol;
-using DALTEDOR.Common.DotNetEx.Exceptions;
 using daltedor.altalix.rates.protocol;
 
 namespace RateAPI.RateSet.Minimalistic

@@ -1,7 +1,6 @@
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using Daltedor.Common.PostalProtocol;
-using DALTEDOR.Common.DotNetEx.Exceptions;
 using daltedor.altalix.rates.protocol;
 using System.Collections.Generic;
 
