@@ -53,7 +53,7 @@ namespace RateAPI.RateSet.Minimalistic
         /// <summary>
         /// Defaults to USPS. A carrier with no entry is never a holiday.
         /// </summary>
-        static public bool IsPostalHoliday(DateTime searchDate, daltedor.altalix.rates.protocol.Carrier carrier = daltedor.altalix.rates.protocol.Carrier.Usps)
+        static public bool IsPostalHoliday(DateTime searchDate, daltedor.altalix.rates.protocol.Carrier carrier = daltedor.altalix.rates.protocol.Carrier.USPS)
         {
             // If the carrier is not in the system, return a false.
             if (!holidayList_.ContainsKey(carrier))
