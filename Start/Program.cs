@@ -28,6 +28,11 @@ namespace Start
                     case "appcaps": return AppCapsCommand(rest);
                     case "category": return CategoryCommand(rest);
                     case "edt": return EdtCommand(rest);
+                    case "rateset": return RateSetCommand(rest);
+                    case "rate": return RateCommand(rest);
+                    case "intl": return IntlCommand(rest);
+                    case "unpack": return UnpackCommand(rest);
+                    case "getrates": return GetRatesCommand(rest);
                     default:
                         Console.Error.WriteLine("unknown command: " + args[0] + " (see README.md)");
                         return 2;

@@ -51,8 +51,9 @@ namespace BarcodeDrawing
             BarcodeJ4L.CalculateBarcode();
 
             // The bitmap uses the unrotated symbol size. For 90 and 270 degrees, RotateBitmap
-            // swaps width and height afterwards.
-            var barcodeBitmap = new Bitmap(BarcodeJ4L.Width, BarcodeJ4L.Height, PixelFormat.Format24bppRgb);
+            // swaps width and height afterwards. 32bpp ARGB: libgdiplus (Mono) aborts the process when it turns
+            // a 24bpp bitmap that has had a Graphics.
+            var barcodeBitmap = new Bitmap(BarcodeJ4L.Width, BarcodeJ4L.Height, PixelFormat.Format32bppArgb);
             // set resolution
             barcodeBitmap.SetResolution(dpi, dpi);
             using (var barcodeGraphics = Graphics.FromImage(barcodeBitmap))

@@ -83,7 +83,7 @@ public partial class ALTALIXRateCalcWrapper
 		if (altalix_rate != null)
 		{
 			Rate[] resultRate = GetComputedPostageRate(use_base_rateset, altalix_rate, 0);
-			if (resultRate.Length == 1 && resultRate != null)
+			if (resultRate != null && resultRate.Length == 1)
 			{
 				service_standard = resultRate[0].DeliverDays;
 			}
@@ -125,12 +125,14 @@ public partial class ALTALIXRateCalcWrapper
 	}
 
 	/// <summary>
-	/// The map always holds one entry: the consolidator for src_zip, mapped to 0.
+	/// The map always holds one entry: the consolidator for src_zip, mapped to 0, from the manager of
+	/// the rate set the calculator is for.
 	/// </summary>
-	internal static Dictionary<Carrier, int> BuildConsolidatorMap(string src_zip)
+	internal static Dictionary<Carrier, int> BuildConsolidatorMap(bool use_base_rateset, string src_zip)
 	{
 		Dictionary<Carrier, int> dict = new Dictionary<Carrier, int>();
-		dict.Add(c.AltalixRateBase.Instance().GetConsolidator(src_zip), 0);
+		RateManager manager = use_base_rateset ? c.AltalixRateBase.Instance() : c.AltalixRatePlus.Instance();
+		dict.Add(manager.GetConsolidator(src_zip), 0);
 		return dict;
 	}
 
@@ -266,7 +268,7 @@ public partial class ALTALIXRateCalcWrapper
 
 		DateTime date_curr = DateTime.FromOADate(date);
 
-		return (uint)calc.GetMinWeightInTenthsOfOunces(eClass, date_curr);
+		return (uint)calc.GetMinWeightInTenthsOfOunces((MailClass)eClass, date_curr);
 	}
 
 	internal static unsafe void ResetRateQueryResponseEx(c.rate_query_response_type_ex* resp)
@@ -284,7 +286,7 @@ public partial class ALTALIXRateCalcWrapper
 		try
 		{
 			RateCalculator calc = CreateRateCalculator(use_base_ratesetmail_class, true, "");
-			DateTime date_curr = calc.GetRateChangeDate(mc);
+			DateTime date_curr = calc.GetRateChangeDate((MailClass)mc);
 			return date_curr.ToOADate();
 		}
 		catch (Exception)
@@ -339,7 +341,7 @@ public partial class ALTALIXRateCalcWrapper
 		{
 			RateCalculator calc = CreateRateCalculator(use_base_rateset, true, "");
 			DateTime ship_date_cur = DateTime.FromOADate(ship_date);
-			return calc.GetSpecialRatingRule2(rating_rule2, ship_date_cur);
+			return calc.GetSpecialRatingRule2((SpecialRatingRule2)rating_rule2, ship_date_cur);
 		}
 		catch (Exception)
 		{
@@ -369,7 +371,7 @@ public partial class ALTALIXRateCalcWrapper
 
 		DateTime date_curr = DateTime.FromOADate(date);
 		rate_request.ShipDate = date_curr;
-		rate_request.ServiceType = mc;
+		rate_request.ServiceType = (MailClass)mc;
 
 		return GetAddOnRatePerPiece(use_base_rateset, rate_request, AddOnType.DelConRatesPerPieceForInsurance, null, 0);
 	}
@@ -380,7 +382,7 @@ public partial class ALTALIXRateCalcWrapper
 
 		DateTime date_curr = DateTime.FromOADate(date);
 		rate_request.ShipDate = date_curr;
-		rate_request.ServiceType = mc;
+		rate_request.ServiceType = (MailClass)mc;
 
 		return GetAddOnRatePerPiece(use_base_rateset, rate_request, AddOnType.RestrictedDelConRatesPerPiece, null, 0);
 	}
@@ -391,7 +393,7 @@ public partial class ALTALIXRateCalcWrapper
 
 		DateTime date_curr = DateTime.FromOADate(date);
 		rate_request.ShipDate = date_curr;
-		rate_request.ServiceType = mc;
+		rate_request.ServiceType = (MailClass)mc;
 
 		return GetAddOnRatePerPiece(use_base_rateset, rate_request, AddOnType.CertifiedMI, null, 0);
 	}
@@ -405,7 +407,7 @@ public partial class ALTALIXRateCalcWrapper
 
 		DateTime date_curr = DateTime.FromOADate(date);
 		rate_request.ShipDate = date_curr;
-		rate_request.ServiceType = mc;
+		rate_request.ServiceType = (MailClass)mc;
 		// Only this helper and GetRateForAddOn4Electronic set ElectronicServices; the others leave
 		// the Rate default.
 		rate_request.ElectronicServices = electronic_rate;
@@ -421,7 +423,7 @@ public partial class ALTALIXRateCalcWrapper
 
 		DateTime date_curr = DateTime.FromOADate(date);
 		rate_request.ShipDate = date_curr;
-		rate_request.ServiceType = mc;
+		rate_request.ServiceType = (MailClass)mc;
 
 		return GetAddOnRatePerPiece(use_base_rateset, rate_request, AddOnType.CODRatesPerPiece, null, 0);
 	}
@@ -434,7 +436,7 @@ public partial class ALTALIXRateCalcWrapper
 
 		DateTime date_curr = DateTime.FromOADate(date);
 		rate_request.ShipDate = date_curr;
-		rate_request.ServiceType = mc;
+		rate_request.ServiceType = (MailClass)mc;
 
 		List<AddOnType> addon_list;
 
@@ -456,7 +458,7 @@ public partial class ALTALIXRateCalcWrapper
 
 		DateTime date_curr = DateTime.FromOADate(date);
 		rate_request.ShipDate = date_curr;
-		rate_request.ServiceType = mc;
+		rate_request.ServiceType = (MailClass)mc;
 
 		return GetAddOnRatePerPiece(use_base_rateset, rate_request, AddOnType.CollOnDelRatesPerPiece, null, 0);
 	}
@@ -469,7 +471,7 @@ public partial class ALTALIXRateCalcWrapper
 
 		DateTime date_curr = DateTime.FromOADate(date);
 		rate_request.ShipDate = date_curr;
-		rate_request.ServiceType = mc;
+		rate_request.ServiceType = (MailClass)mc;
 		rate_request.ElectronicServices = electronic_rate;
 
 		return GetAddOnRatePerPiece(use_base_rateset, rate_request, AddOnType.RestrictedDestinationEntryRatesPerPiece, null, 0);
@@ -481,7 +483,7 @@ public partial class ALTALIXRateCalcWrapper
 
 		DateTime date_curr = DateTime.FromOADate(date);
 		rate_request.ShipDate = date_curr;
-		rate_request.ServiceType = mc;
+		rate_request.ServiceType = (MailClass)mc;
 
 		return GetAddOnRatePerPiece(use_base_rateset, rate_request, AddOnType.CertificateOfMailingRatesPerPiece, null, 0);
 	}
@@ -494,7 +496,7 @@ public partial class ALTALIXRateCalcWrapper
 
 		DateTime date_curr = DateTime.FromOADate(date);
 		rate_request.ShipDate = date_curr;
-		rate_request.ServiceType = mc;
+		rate_request.ServiceType = (MailClass)mc;
 
 		return GetAddOnRatePerPiece(use_base_rateset, rate_request, AddOnType.DestinationEntryRatesPerPiece, null, 0);
 	}
@@ -508,7 +510,7 @@ public partial class ALTALIXRateCalcWrapper
 
 		DateTime date_curr = DateTime.FromOADate(date);
 		rate_request.ShipDate = date_curr;
-		rate_request.ServiceType = mc;
+		rate_request.ServiceType = (MailClass)mc;
 
 		return GetAddOnRatePerPiece(use_base_rateset, rate_request, AddOnType.NonLocalDEAddOnRatesPerPiece, null, 0);
 	}
@@ -522,7 +524,7 @@ public partial class ALTALIXRateCalcWrapper
 
 		DateTime date_curr = DateTime.FromOADate(date);
 		rate_request.ShipDate = date_curr;
-		rate_request.ServiceType = mc;
+		rate_request.ServiceType = (MailClass)mc;
 
 		return GetAddOnRatePerPiece(use_base_rateset, rate_request, AddOnType.NonStandardMailingPerPiece, null, 0);
 	}
@@ -736,7 +738,7 @@ public partial class ALTALIXRateCalcWrapper
 
 			DateTime date_curr = DateTime.FromOADate(date);
 
-			calc.GetInternationalServiceinfo(service_id, date_curr, ref str_service_description, ref str_max_dim, ref str_delivery_days);
+			calc.GetInternationalServiceinfo(service_id, date_curr, out str_service_description, out str_max_dim, out str_delivery_days);
 
 			if (p_description != null)
 			{
@@ -815,8 +817,8 @@ public partial class ALTALIXRateCalcWrapper
 			DateTime date_curr = DateTime.FromOADate(date);
 			// Asks with MailClass.Invalid, the regular form factor and the APO/FPO carrier. The
 			// two bool outputs are optional.
-			calc.GetInternationalInfo((int)country_id, MailClass.Invalid, convert.ConvertFormFactorToPackageTypeEx(TypeOfFormFactor.AltalixFormFactorRegular),
-				date_curr, Carrier.UnitedStatesPostalServiceAPOFPO, ref str_restrictions, ref str_prohibitions, ref firstclass_delcon_supported, ref priority_delcon_supported);
+			calc.GetInternationalInfo((int)country_id, MailClass.Invalid, convert.ConvertFormFactorToPackageTypeEx((int)TypeOfFormFactor.AltalixFormFactorRegular),
+				date_curr, Carrier.UnitedStatesPostalServiceAPOFPO, out str_restrictions, out str_prohibitions, out firstclass_delcon_supported, out priority_delcon_supported);
 
 			if (p_restrictions != null)
 			{

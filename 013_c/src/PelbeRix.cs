@@ -1,4 +1,4 @@
-public class PelbeRix
+public partial class PelbeRix
 {
 	internal static unsafe bool DecompressRateFile(NativeCString* compressed_file, NativeCString* deCompressed_file)
 	{

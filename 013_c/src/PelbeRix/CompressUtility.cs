@@ -2,7 +2,7 @@ using System;
 using System.IO;
 using System.IO.Compression;
 
-namespace PelbeRix
+public partial class PelbeRix
 {
     internal class CompressUtility
     {

@@ -1,7 +1,7 @@
 using System;
 using System.Runtime.InteropServices;
 
-namespace PelbeRix
+public partial class PelbeRix
 {
     internal class GPPlusCountries : IDisposable
     {

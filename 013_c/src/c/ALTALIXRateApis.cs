@@ -21,6 +21,7 @@ namespace c
         public virtual int[] PreloadedPostalRateSetIDList { get { return null; } }
         public virtual string ManifestAndRatingAshxRatingURL { get { return "";} }
         public virtual bool UseS3Implementation { get { return false; } }
+        public virtual System.DateTime? RateChangeDate { get { return null; } }
     }
 
     /// <summary>
@@ -148,7 +149,7 @@ namespace c
             {
                 // The consolidator map is built from the origin ZIP, so calculators differ by
                 // origin.
-                return rate_manager_.GetCreateCalculator(ratesetid_, 0, Module1.BuildConsolidatorMap(src_zip), false);
+                return rate_manager_.GetCreateCalculator(ratesetid_, 0, ALTALIXRateCalcWrapper.BuildConsolidatorMap(true, src_zip), false);
             }
 
             return rate_manager_.GetCreateCalculator(ratesetid_, 0, (Dictionary<Carrier, int>)null, false);
@@ -213,7 +214,7 @@ namespace c
         {
             if (useconsolidatorids)
             {
-                return rate_manager_.GetCreateCalculator(ratesetid_, 0, Module1.BuildConsolidatorMap(src_zip), false);
+                return rate_manager_.GetCreateCalculator(ratesetid_, 0, ALTALIXRateCalcWrapper.BuildConsolidatorMap(false, src_zip), false);
             }
 
             return rate_manager_.GetCreateCalculator(ratesetid_, 0, (Dictionary<Carrier, int>)null, false);
