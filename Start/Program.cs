@@ -33,6 +33,7 @@ namespace Start
                     case "intl": return IntlCommand(rest);
                     case "unpack": return UnpackCommand(rest);
                     case "getrates": return GetRatesCommand(rest);
+                    case "dbapi": return DbApiCommand(rest);
                     default:
                         Console.Error.WriteLine("unknown command: " + args[0] + " (see README.md)");
                         return 2;

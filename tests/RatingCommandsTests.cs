@@ -89,6 +89,26 @@ namespace Tests
         }
 
         [Fact]
+        public void InternationalServicesAndCountryRules()
+        {
+            string output = StartRunner.Run("intl", Data(), "GB");
+            // The desktop program's alternate ids 97 and 112 both stand for Priority Mail International.
+            Assert.Contains("service ipss_priority (2, also 97/112 -> 2): Priority Mail International; max Varies by country; 6-10", output);
+            Assert.DoesNotContain("ipss_gxg", output);
+            Assert.Contains("restrictions: Coins and banknotes only by Registered Mail.", output);
+            Assert.Contains("prohibitions: Aerosols; lottery tickets; perishable foods.", output);
+            Assert.Contains("first-class delivery confirmation: False", output);
+        }
+
+        [Theory]
+        [InlineData("K1A0B1", "True")]
+        [InlineData("12345", "False")]
+        public void CanadianPostalCodes(string postal_code, string valid)
+        {
+            Assert.Contains("postal code " + postal_code + " valid: " + valid, StartRunner.Run("intl", Data(), "CA", postal_code));
+        }
+
+        [Fact]
         public void PlusRateSetWorksWithoutTheBaseSet()
         {
             // The consolidator map of a plus calculator comes from the plus manager.

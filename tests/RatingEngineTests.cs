@@ -71,6 +71,25 @@ namespace Tests
         }
 
         [Fact]
+        public void InternationalRate()
+        {
+            var request = new Rate
+            {
+                FromZIPCode = "10001", ToZIPCode = "M5V 2T6", ToCountry = "CA",
+                ServiceType = MailClass.PriorityMailInternational, PackageType = PackageType.Package,
+                WeightOz = 10, ShipDate = DateTime.Today
+            };
+            Rate[] rates;
+            calc.GetRates(request, out rates);
+
+            Rate rate = Assert.Single(rates);
+            Assert.Equal(1, rate.Zone);                 // Canada is priced by zone and region: M5V from 100xx
+            Assert.Equal("1", rate.Region);
+            Assert.Equal(44.60m, rate.Amount);          // PriorityIntlZoneBasedRegion1, up to 32 oz, zone 1
+            Assert.Equal("6 - 10", rate.DeliverDays);
+        }
+
+        [Fact]
         public void AddOnFeesAndInsuranceDiscount()
         {
             Rate rate = PriorityPackage(0, 10);

@@ -334,7 +334,7 @@ namespace DbApi
     public string GetProfileTypeName(string profileId)
     {
       string profileType = "";
-      using (var log = new CallLogger(this, "GetProfileType", profileId))
+      using (var log = new CallLogger(this, "GetProfileTypeName", profileId))
       {
         try
         {
@@ -780,7 +780,7 @@ namespace DbApi
 
     public IShipMethodData GetShipMethodData(string profileId)
     {
-      using (var log = new CallLogger(this, "GetShipMethods", profileId))
+      using (var log = new CallLogger(this, "GetShipMethodData", profileId))
       {
         try
         {
@@ -1780,7 +1780,7 @@ namespace DbApi
 
     public void PostbackBatchFulFillments(string profileId, ShipStationOrder.ShipStationFulFillment fulfillments)
     {
-      using (var log = new CallLogger(this, "PostbackSingleScanOrder", profileId))
+      using (var log = new CallLogger(this, "PostbackBatchFulFillments", profileId))
       {
         try
         {

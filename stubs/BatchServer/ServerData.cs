@@ -23,6 +23,8 @@ namespace BatchServer
         public List<string> SupportedElements = new List<string>();
         public long MarketplaceId;
         public DateTime Created, Modified, LastRefresh;
+        /// <summary>V2: the V1 store it was connected in place of (legacyId on the connect page).</summary>
+        public string LegacyId;
         /// <summary>V2: a sync runs until this time.</summary>
         public DateTime SyncUntil;
         public List<Order> Orders = new List<Order>();
@@ -72,6 +74,7 @@ namespace BatchServer
         public List<StoreType> TypesV2 = new List<StoreType>();
         public List<Store> Stores = new List<Store>();
         public HashSet<string> Tokens = new HashSet<string>();
+        public HashSet<string> DeletedStores = new HashSet<string>();
         /// <summary>The address of the store web pages (SitePages).</summary>
         public string SiteUrl;
 
@@ -116,7 +119,7 @@ namespace BatchServer
 
         static Store LoadStore(XmlElement e, bool v2)
         {
-            DateTime created = Date(e, "created") ?? DateTime.UtcNow;
+            DateTime loaded = DateTime.UtcNow, created = Date(e, "created") ?? loaded;
             var store = new Store
             {
                 V2 = v2,
@@ -146,7 +149,8 @@ namespace BatchServer
                     AwaitsSync = o.GetAttribute("arrivesOnSync") == "true",
                     ShipDate = Date(o, "shipDate"),
                 };
-                order.Modified = Date(o, "modified") ?? ParseDate(Child(item, "OrderDate")) ?? created;
+                // without a modified time, the order reached the server when the server loaded it
+                order.Modified = Date(o, "modified") ?? loaded;
                 store.Orders.Add(order);
             }
             return store;

@@ -1,6 +1,7 @@
 // Batch server stand-in, the store web pages that DbApi opens in its browser (ModalBrowser): visiting
 // a setup page sets the V1 store up (enables it), visiting a V2 store type's connect page connects a
-// store (creates it, or with storeId reconnects it); the edit and settings pages only show the store.
+// store (creates it, or with storeId reconnects it); the edit page shows the store, and the settings
+// page's form (storeName) renames it.
 using System;
 using System.Collections.Specialized;
 using System.Globalization;
@@ -46,6 +47,12 @@ namespace BatchServer
                     store = data.FindStore(id, true);
                     if (store == null)
                         break;
+                    if (!string.IsNullOrEmpty(query["storeName"])) // the page's form: the user renames the store
+                    {
+                        store.Name = query["storeName"];
+                        store.Modified = DateTime.UtcNow;
+                        return Page(200, store.Name + " settings", "Saved. " + Describe(store));
+                    }
                     return Page(200, store.Name + " settings", Describe(store));
             }
             return Page(404, "Not found", "No such page or store: " + path);
@@ -67,6 +74,11 @@ namespace BatchServer
                 store.Modified = DateTime.UtcNow;
                 return Page(200, "Store reconnected", Describe(store));
             }
+            // a V1 store moving to V2 (legacyId) is connected once
+            string legacyId = query["legacyId"];
+            store = data.Stores.FirstOrDefault(s => s.V2 && s.LegacyId != null && s.LegacyId == legacyId);
+            if (store != null)
+                return Page(200, "Store connected", Describe(store));
             int next = 1 + data.Stores.Where(s => s.V2).Select(s => int.Parse(s.Id, CultureInfo.InvariantCulture)).DefaultIfEmpty(500).Max();
             string name = query["storeName"];
             store = new Store
@@ -75,6 +87,7 @@ namespace BatchServer
                 Name = string.IsNullOrEmpty(name) ? type.Name + " store " + next : name,
                 Type = type.Name, MarketplaceId = long.Parse(type.Id, CultureInfo.InvariantCulture), Enabled = true,
                 Created = DateTime.UtcNow, Modified = DateTime.UtcNow,
+                LegacyId = legacyId == "LEGACYID" ? null : legacyId,
             };
             data.Stores.Add(store);
             return Page(200, "Store connected", Describe(store));

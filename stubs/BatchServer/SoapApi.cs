@@ -98,11 +98,10 @@ namespace BatchServer
             XmlElement print = response.CreateElement("Print", ServerData.NsPrint);
             result.AppendChild(print);
             DateTime now = DateTime.UtcNow;
-            var orders = store.Orders.Where(o => !o.Deleted && o.Shipped == (type == "History"));
-            if (ids != null)
-                orders = ids.Select(id => orders.FirstOrDefault(o => o.Identity == id)).Where(o => o != null);
+            var ofType = store.Orders.Where(o => !o.Deleted && o.Shipped == (type == "History")).ToList();
+            var orders = ids == null ? ofType : ids.Select(id => ofType.FirstOrDefault(o => o.Identity == id)).Where(o => o != null).ToList();
             int count = 0;
-            foreach (Order order in orders.ToList())
+            foreach (Order order in orders)
             {
                 DateTime? date = useModifiedDate ? order.Modified : order.ShipDate;
                 if ((from.HasValue || to.HasValue) && date == null) continue;
@@ -238,9 +237,14 @@ namespace BatchServer
 
         private string DeleteWebStore()
         {
-            Store store = V1Store(Param("webStroeId"));
-            data.Stores.Remove(store);
+            // deleting a store that is already deleted changes nothing
+            string id = Param("webStroeId");
             Add("authenticator", data.Authenticator);
+            if (data.DeletedStores.Contains(id))
+                return id + " was deleted already";
+            Store store = V1Store(id);
+            data.Stores.Remove(store);
+            data.DeletedStores.Add(id);
             return "deleted " + store.Id;
         }
 

@@ -2,8 +2,9 @@
  * Stand-in for the desktop program's native Smui.dll (built by gcc into libSmui.so, which Mono finds
  * beside DbApi.dll through the dllmap in DbApi.dll.config). It answers every call that
  * SmuiOrig.SmuiApi imports, as the desktop program would, with plain values:
- * - the user is signed in (customer 1001, a batch-shipping token) until told otherwise
- *   (SmuiStandInSetSignedIn, which the start calls for --signed-out);
+ * - the user (customer 1001) is signed in, with a batch-shipping token, until told otherwise
+ *   (SmuiStandInSetSignedIn, which the start calls);
+ * - the branding is Unspecified, or the number in SMUI_BRANDING;
  * - the plan check CanCreateUnlimitedStores answers unpaid; only a test's own call to
  *   SmuiStandInSetUnlimitedStores changes that;
  * - every profile and provider type that DbApi handles is offered; USPS is the only carrier;
@@ -64,8 +65,12 @@ BOOL SmuiStandInSetUnlimitedStores(BOOL value) { unlimited_stores = value != 0; 
 
 /* ---- branding, bitness, logging, windows, help ----------------------------------------------- */
 
-/* Branding.Type: 0 = Unspecified, which uses the Stamps resources. */
-int32_t ShipperGetBranding(void) { return 0; }
+/* Branding.Type: SMUI_BRANDING if set, else 0 = Unspecified, which uses the Stamps resources. */
+int32_t ShipperGetBranding(void)
+{
+    const char *branding = getenv("SMUI_BRANDING");
+    return branding != NULL ? atoi(branding) : 0;
+}
 
 BOOL ShipperIs32BitProcess(void) { return sizeof(void *) == 4; }
 

@@ -83,6 +83,7 @@ namespace ShipStationOrder
         public int quantity;
         public decimal unitPrice;
         public decimal taxAmount;
+        public decimal shippingAmount;
         public string fulfillmentSku;
         public string upc;
         public string harmonizedTariffCode;

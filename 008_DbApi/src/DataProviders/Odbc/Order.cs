@@ -209,35 +209,35 @@ namespace DbApi.DataProviders.Odbc
             {
                 ShipStationOrder.JSONitem item = new ShipStationOrder.JSONitem();
                 ShipStationOrder.JSONcustomsItem citem = new ShipStationOrder.JSONcustomsItem();
-                item.sku = GetFieldOrNull(OdbcFieldId.OrderItemSKU);
+                item.sku = oitem.GetFieldOrNull(OdbcFieldId.OrderItemSKU);
                 // The item name doubles as the customs description.
-                citem.description = item.name = GetFieldOrNull(OdbcFieldId.OrderItemName);
-                item.imageUrl = GetFieldOrNull(OdbcFieldId.OrderItemImageURL);
+                citem.description = item.name = oitem.GetFieldOrNull(OdbcFieldId.OrderItemName);
+                item.imageUrl = oitem.GetFieldOrNull(OdbcFieldId.OrderItemImageURL);
                 int quanityInt = 0;
-                int.TryParse(GetFieldOrNull(OdbcFieldId.OrderItemQuantity), out quanityInt);
+                int.TryParse(oitem.GetFieldOrNull(OdbcFieldId.OrderItemQuantity), out quanityInt);
                 // Quantity is 0 when the field is missing or not an integer.
                 citem.quantity = item.quantity = quanityInt;
                 item.weight = new ShipStationOrder.JSONweight();
-                item.weight.units = GetFieldOrNull(OdbcFieldId.itemweightunit); 
+                item.weight.units = oitem.GetFieldOrNull(OdbcFieldId.itemweightunit); 
                 decimal itemweightvalue = 0;
-                decimal.TryParse(GetFieldOrNull(OdbcFieldId.OrderItemUnitWeight), out itemweightvalue);
+                decimal.TryParse(oitem.GetFieldOrNull(OdbcFieldId.OrderItemUnitWeight), out itemweightvalue);
                 item.weight.value = itemweightvalue;
                 decimal unitprice = 0;
-                decimal.TryParse(GetFieldOrNull(OdbcFieldId.OrderItemUnitPrice), out unitprice);
+                decimal.TryParse(oitem.GetFieldOrNull(OdbcFieldId.OrderItemUnitPrice), out unitprice);
                 // The unit price doubles as the customs value.
                 citem.value = item.unitPrice = unitprice;
                 decimal unittax = 0;
-                decimal.TryParse(GetFieldOrNull(OdbcFieldId.OrderItemUnitTax), out unittax);
+                decimal.TryParse(oitem.GetFieldOrNull(OdbcFieldId.OrderItemUnitTax), out unittax);
                 item.taxAmount = unittax;
                 decimal unitshipping = 0;
-                decimal.TryParse(GetFieldOrNull(OdbcFieldId.OrderItemUnitShipping), out unitshipping);
-                item.taxAmount = unitshipping;
-                item.fulfillmentSku = GetFieldOrNull(OdbcFieldId.OrderItemFulfillmentSKU);
-                item.upc = GetFieldOrNull(OdbcFieldId.OrderItemUPC);
+                decimal.TryParse(oitem.GetFieldOrNull(OdbcFieldId.OrderItemUnitShipping), out unitshipping);
+                item.shippingAmount = unitshipping;
+                item.fulfillmentSku = oitem.GetFieldOrNull(OdbcFieldId.OrderItemFulfillmentSKU);
+                item.upc = oitem.GetFieldOrNull(OdbcFieldId.OrderItemUPC);
                 // The tariff code and country of origin are copied to both the item and its
                 // customs entry.
-                citem.harmonizedTariffCode = item.harmonizedTariffCode = GetFieldOrNull(OdbcFieldId.OrderItemHsTariff);
-                citem.countryOfOrigin = item.countryOfOrigin = GetFieldOrNull(OdbcFieldId.OrderItemCountryOfOrigin);
+                citem.harmonizedTariffCode = item.harmonizedTariffCode = oitem.GetFieldOrNull(OdbcFieldId.OrderItemHsTariff);
+                citem.countryOfOrigin = item.countryOfOrigin = oitem.GetFieldOrNull(OdbcFieldId.OrderItemCountryOfOrigin);
 
                 order.items[count] = item;
                 order.internationalOptions.customsItems[count] = citem;

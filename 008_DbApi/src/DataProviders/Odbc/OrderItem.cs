@@ -37,7 +37,7 @@ namespace DbApi.DataProviders.Odbc
             return null;
         }
 
-        protected string GetFieldOrNull(OdbcFieldId id)
+        protected internal string GetFieldOrNull(OdbcFieldId id)
         {
             return GetFieldOrNull(id, Limits.None);
         }

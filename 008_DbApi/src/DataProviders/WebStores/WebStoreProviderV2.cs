@@ -435,9 +435,10 @@ namespace DbApi.DataProviders.WebStores
 
             // For single scan orders, we need the DALTEDOR Insurance to be zero
             XmlNode item = items[0];
-            // Only the first item has its insurance value overwritten.
+            // Only the first item has its insurance value overwritten. Services is made first when the
+            // order has none, since SetChildValue adds only the last step of a path.
             if (item != null)
-                wsDoc.SetChildValue(item, "Services/DALTEDORInsurance", "0.0");
+                wsDoc.SetChildValue(wsDoc.GetOrAddChildNode(item, "Services"), "DALTEDORInsurance", "0.0");
 
             return wsDoc;
         }

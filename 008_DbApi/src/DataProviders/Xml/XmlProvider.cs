@@ -521,9 +521,13 @@ namespace DbApi.DataProviders.Xml
 
 			// This logic is primarily for cases where the output path is not specified in the input XML file.
 			// Without this, the Postback processing will post the Print Result output file to the web servers root folder...which will fail.
+			// Separators are made the system's own ('\' on Windows, '/' under Mono on Linux), then doubled ones
+			// (other than a leading UNC pair) are collapsed.
 			string resultFile = sb.ToString();
-			while (resultFile.Contains("/")) { resultFile = resultFile.Replace("/", "\\"); }
-			while (resultFile.Contains("\\\\") && resultFile.IndexOf("\\\\") > 0) { resultFile = resultFile.Replace("\\\\", "\\"); }
+			string separator = Path.DirectorySeparatorChar.ToString();
+			string otherSeparator = separator == "\\" ? "/" : "\\";
+			while (resultFile.Contains(otherSeparator)) { resultFile = resultFile.Replace(otherSeparator, separator); }
+			while (resultFile.Contains(separator + separator) && resultFile.IndexOf(separator + separator) > 0) { resultFile = resultFile.Replace(separator + separator, separator); }
 
 			SmuiOrig.SmuiApi.LogMessage(String.Format("XML Postback: Converted '{0}' to '{1}'", input, resultFile));
 			return resultFile;

@@ -552,7 +552,7 @@ namespace DbApi.UI.WizardPanes
 				odbcDataSource.Password = this.textBoxPassword.Text;
 				// IsValid rejects an empty selection; without it, SelectedItem would be null here
 				// and so would Dsn.
-				odbcDataSource.Dsn = (string)this.comboBoxOdbcDataSource.SelectedItem;
+				odbcDataSource.Dsn = ((ODBCDataSourceData)this.comboBoxOdbcDataSource.SelectedItem).DSNName;
 				odbcDataSource.DataSourceType = OdbcDataSourceType.Advanced;
 				// Credentials go into the connection string only when a username is given. A
 				// password alone is stored but left out of the string. Example: DSN "Orders", user
@@ -624,6 +624,8 @@ namespace DbApi.UI.WizardPanes
 			// Refresh the list.
 			this.comboBoxOdbcDataSource.Items.Clear();
 			this.comboBoxOdbcDataSource.Items.AddRange(OdbcApi.GetDataSources());
+			// The items are data sources; the list shows (and FindStringExact matches) their DSN names.
+			this.comboBoxOdbcDataSource.DisplayMember = "DSNName";
 			// Changing SelectedIndex raises SelectedValueChanged, so a refresh that restores a
 			// selection also re-runs the connection test.
 			this.comboBoxOdbcDataSource.SelectedIndex = this.comboBoxOdbcDataSource.FindStringExact(dsn);
@@ -653,14 +655,14 @@ namespace DbApi.UI.WizardPanes
 			if (this.textBoxUsername.Text.Length > 0)
 			{
 				connString = string.Format("DSN={0};uid={1};pwd={2}",
-					(string)this.comboBoxOdbcDataSource.SelectedItem,
+					((ODBCDataSourceData)this.comboBoxOdbcDataSource.SelectedItem).DSNName,
 					this.textBoxUsername.Text,
 					this.textBoxPassword.Text);
 			}
 			else
 			{
 				connString = string.Format("DSN={0}",
-					(string)this.comboBoxOdbcDataSource.SelectedItem);
+					((ODBCDataSourceData)this.comboBoxOdbcDataSource.SelectedItem).DSNName);
 			}
 
 			System.Data.Odbc.OdbcConnection conn = new System.Data.Odbc.OdbcConnection(connString);

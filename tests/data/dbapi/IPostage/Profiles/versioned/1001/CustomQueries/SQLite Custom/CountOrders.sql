@@ -1,0 +1,1 @@
+SELECT count(*) FROM [Orders] WHERE OrderID NOT IN (SELECT OrderID FROM [Shipments])

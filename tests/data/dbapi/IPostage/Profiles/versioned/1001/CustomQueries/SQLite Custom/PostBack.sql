@@ -1,0 +1,2 @@
+INSERT INTO [Shipments] (OrderID, TrackingNumber, Postage, ShipDate)
+VALUES ('{OrderId}', '{TrackingNumber}', {PostageAmount}, '{MailDate}')
