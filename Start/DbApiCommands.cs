@@ -18,9 +18,9 @@ namespace Start
         /// <summary>
         /// dbapi [--managed] [--appdata DIR] [--signed-out] METHOD ARGS...: creates a DbApiBatch as the desktop
         /// program did (with the Smui stand-in in the process; --managed: through DbApiBatch(IServiceManager) with
-        /// the start's service manager), makes the desktop program's setup calls (and lists the profiles), calls METHOD with ARGS converted
-        /// to its parameter types and prints the return value and out values; after a failure, the batch's error
-        /// code, message, details and help URL. DbApi's folders (Profiles, Favorites, Transforms, Batch) are under
+        /// the start's service manager), makes the desktop program's setup calls (and lists the profiles), calls
+        /// METHOD with ARGS converted to its parameter types and prints the return value and out values; after a
+        /// failure, the batch's error code, message, details and help URL. DbApi's folders (Profiles, Favorites, Transforms, Batch) are under
         /// DIR/IPostage (the application-data folder; default: the user's). The user is signed in to the online
         /// service only when a batch server is given (and not --signed-out).
         /// </summary>

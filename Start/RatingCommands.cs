@@ -57,7 +57,8 @@ namespace Start
             ALTALIXRateCalcWrapper.as_cstring(&text);
             ALTALIXRateCalcWrapper.GetRateFoldVersionInto(use_base, today, &text);
             Console.WriteLine("rate fold version: " + Text(&text));
-            Console.WriteLine("special rating rule: " + (SpecialRatingRule)ALTALIXRateCalcWrapper.GetSpecialRatingRule(use_base, today));
+            int rule = (int)ALTALIXRateCalcWrapper.GetSpecialRatingRule(use_base, today);
+            Console.WriteLine("special rating rule: " + rule + " (" + (SpecialRatingRule)rule + ")");
             Console.WriteLine("suppress rate change dialog: " + ALTALIXRateCalcWrapper.IsSpecialRatingRule2(use_base,
                 (pie.special_rating_rule2)SpecialRatingRule2.SPECIAL_RATING2_SUPPRESS_RATE_CHANGE_DIALOG, today));
             if (zip != null)
@@ -104,7 +105,7 @@ namespace Start
             DateTime ship_date = DateTime.Today;
             if (options.ContainsKey("--date") && !DateTime.TryParseExact(options["--date"], "yyyy-MM-dd", CultureInfo.InvariantCulture, DateTimeStyles.None, out ship_date))
                 throw new UsageException("not a date (YYYY-MM-DD): " + options["--date"]);
-            uint rate_type = options.ContainsKey("--rate-type") ? uint.Parse(options["--rate-type"]) : 0;
+            uint rate_type = options.ContainsKey("--rate-type") ? (uint)Number(options, "--rate-type") : 0;
             ApplySettings(options);
 
             Rate rate = new Rate();
@@ -179,10 +180,10 @@ namespace Start
         static unsafe void ApplySettings(Dictionary<string, string> options)
         {
             string v;
-            ALTALIXRateCalcWrapper.SetUpperLimitDefault(options.TryGetValue("--upper-limit", out v) ? int.Parse(v) : 0);
+            ALTALIXRateCalcWrapper.SetUpperLimitDefault(options.ContainsKey("--upper-limit") ? (int)Number(options, "--upper-limit") : 0);
             if (options.TryGetValue("--gp-level", out v))
             {
-                ALTALIXRateCalcWrapper.SetGlobalPostSupportLevel((pie.GlobalPostSupportLevel)int.Parse(v));
+                ALTALIXRateCalcWrapper.SetGlobalPostSupportLevel((pie.GlobalPostSupportLevel)(int)Number(options, "--gp-level"));
                 Console.WriteLine("GlobalPost fully supported: " + ALTALIXRateCalcWrapper.IsGlobalPostFullySupported());
             }
             bool[] gp = Flags(options, "--gp", 3);
@@ -202,7 +203,7 @@ namespace Start
             if (options.TryGetValue("--insurance-min", out v))
             {
                 tagCY min = new tagCY();
-                min.int64 = decimal.ToOACurrency(decimal.Parse(v, CultureInfo.InvariantCulture));
+                min.int64 = decimal.ToOACurrency(Number(options, "--insurance-min"));
                 ALTALIXRateCalcWrapper.SetInsuranceMinimumValue(pie.InsuranceProviderEnum.USPS_INSURANCE, min);
             }
             if (options.TryGetValue("--install-path", out v))
@@ -243,9 +244,9 @@ namespace Start
             double today = DateTime.Today.ToOADate();
 
             NativeCString description = new NativeCString(), dimensions = new NativeCString(), days = new NativeCString();
+            pie.intl_service_id* alternates = stackalloc pie.intl_service_id[2];
             foreach (pie.intl_service_id id in Enum.GetValues(typeof(pie.intl_service_id)))
             {
-                pie.intl_service_id* alternates = stackalloc pie.intl_service_id[2];
                 int count = 0;
                 ALTALIXRateCalcWrapper.AppendAdditionalServiceIds((int)id, alternates, &count);
                 if (!ALTALIXRateCalcWrapper.GetInternationalServiceInfo(use_base, today, (uint)alternates[0], &description, &dimensions, &days)
@@ -358,6 +359,14 @@ namespace Start
             T value;
             if (!Enum.TryParse(text, true, out value) || !Enum.IsDefined(typeof(T), value))
                 throw new UsageException("unknown " + what + ": " + text);
+            return value;
+        }
+
+        static decimal Number(Dictionary<string, string> options, string name)
+        {
+            decimal value;
+            if (!decimal.TryParse(options[name], NumberStyles.Number, CultureInfo.InvariantCulture, out value) || value < 0)
+                throw new UsageException("not a number for " + name + ": " + options[name]);
             return value;
         }
 

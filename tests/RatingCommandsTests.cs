@@ -50,6 +50,26 @@ namespace Tests
         }
 
         [Theory]
+        [InlineData("GB", "63.40")]        // price group 3
+        [InlineData("CA:K1A0B1", "46.85")] // Canada with a postal code: zone 2 of region 1 from ZIP 100
+        [InlineData("CA:12345", "49.10")]  // not a Canadian postal code: price group 1
+        public void RatesAnInternationalPiece(string destination, string postage)
+        {
+            string output = StartRunner.Run("rate", Data(), "10001", destination, "20", "PriorityMailInternational");
+            Assert.Contains("postage: " + postage, output);
+            Assert.Contains("delivery days: 6-10 Days", output);
+        }
+
+        [Fact]
+        public void GlobalPostPrintFlagReachesTheEngine()
+        {
+            int rc;
+            string[] piece = { "rate", Data(), "10001", "GB", "10", "GPBrokeredDMIDirect", "Package" };
+            Assert.Contains("not in the allowed list of mail classes", StartRunner.Run(out rc, piece));
+            Assert.DoesNotContain("not in the allowed list", StartRunner.Run(out rc, piece.Concat(new[] { "--gp", "1,0,0" }).ToArray()));
+        }
+
+        [Theory]
         [InlineData("CertifiedMIRatesPerPiece", "7.45")]
         [InlineData("CertifiedMI CertifiedMIRatesPerPiece", "6.10")]
         public void RestrictedDeliveryIsCheaperWithCertifiedMail(string addons, string fee)

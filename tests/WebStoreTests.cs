@@ -21,31 +21,36 @@ namespace Tests
         {
             public readonly BatchServer.Server Server;
             public readonly StringWriter Log = new StringWriter();
-            public readonly string Display;
-            private readonly Process xvfb;
+            public readonly string Display = Screen.Value;
 
             public Fixture()
             {
-                // DbApi sets the wait cursor when it saves a profile: it needs a screen.
-                Display = Environment.GetEnvironmentVariable("DISPLAY");
-                if (string.IsNullOrEmpty(Display))
-                {
-                    int n = Enumerable.Range(90, 100).First(i => !File.Exists("/tmp/.X" + i + "-lock"));
-                    xvfb = Process.Start(new ProcessStartInfo("Xvfb", ":" + n + " -screen 0 1024x768x24 -nolisten tcp") { UseShellExecute = false });
-                    for (int i = 0; i < 100 && !File.Exists("/tmp/.X11-unix/X" + n); i++)
-                        Thread.Sleep(50);
-                    Display = ":" + n;
-                }
                 Server = new BatchServer.Server(Data("stores.xml"), 0) { Log = TextWriter.Synchronized(Log) };
             }
 
             public void Dispose()
             {
                 Server.Dispose();
-                if (xvfb != null)
-                    xvfb.Kill();
             }
         }
+
+        /// <summary>
+        /// DbApi sets the wait cursor when it saves a profile, so it needs a screen: DISPLAY's, or else an Xvfb
+        /// started here for the rest of this process (the dialogs shown in this process stay connected to it).
+        /// </summary>
+        private static readonly Lazy<string> Screen = new Lazy<string>(() =>
+        {
+            string display = Environment.GetEnvironmentVariable("DISPLAY");
+            if (!string.IsNullOrEmpty(display))
+                return display;
+            int n = Enumerable.Range(90, 100).First(i => !File.Exists("/tmp/.X" + i + "-lock"));
+            Process xvfb = Process.Start(new ProcessStartInfo("Xvfb", ":" + n + " -screen 0 1024x768x24 -nolisten tcp") { UseShellExecute = false });
+            AppDomain.CurrentDomain.ProcessExit += (s, e) => xvfb.Kill();
+            for (int i = 0; i < 100 && !File.Exists("/tmp/.X11-unix/X" + n); i++)
+                Thread.Sleep(50);
+            Environment.SetEnvironmentVariable("DISPLAY", ":" + n);
+            return ":" + n;
+        });
 
         private readonly Fixture fixture;
         private readonly string appData = Path.Combine(Path.GetTempPath(), "webstore-" + Guid.NewGuid().ToString("N"));
@@ -248,7 +253,7 @@ namespace Tests
         /// <summary>Runs a start command in this process (its dialogs on their own thread) while `user` works them.</summary>
         private string DbapiWithUser(Action<User> user, params string[] args)
         {
-            Environment.SetEnvironmentVariable("DISPLAY", fixture.Display);
+            string branding = Environment.GetEnvironmentVariable("SMUI_BRANDING");
             Environment.SetEnvironmentVariable("SMUI_BRANDING", "1");
             string output = null;
             Exception failure = null;
@@ -275,6 +280,7 @@ namespace Tests
                 for (int i = 0; i < 20 && !thread.Join(i == 0 ? 60000 : 500); i++)
                     foreach (Form form in User.Forms())
                         form.BeginInvoke(new Action(form.Close));
+                Environment.SetEnvironmentVariable("SMUI_BRANDING", branding);
             }
             if (failure != null)
                 throw new Exception("the command failed", failure);

@@ -16,7 +16,9 @@ namespace DbApi.PInvoke
 
         internal enum HandleType : short
         {
-            SQL_HANDLE_ENV = 1
+            SQL_HANDLE_ENV = 1,
+            SQL_HANDLE_DBC = 2,
+            SQL_HANDLE_STMT = 3
         }
 
         internal enum Direction : ushort
@@ -31,7 +33,7 @@ namespace DbApi.PInvoke
         }
 
         [DllImport("odbc32.dll")]
-        private static extern short SQLAllocHandle(HandleType handleType, IntPtr inputHandle, out IntPtr outputHandle);
+        internal static extern short SQLAllocHandle(HandleType handleType, IntPtr inputHandle, out IntPtr outputHandle);
 
         /// <summary>
         /// The input handle is a number here (0 for a new environment handle).
@@ -51,6 +53,38 @@ namespace DbApi.PInvoke
 
         [DllImport("odbc32.dll")]
         internal static extern short SQLFreeHandle(HandleType handleType, IntPtr handle);
+
+        // The catalog calls behind OdbcConnection.GetSchema (DataSourceInfo makes them itself where
+        // GetSchema is missing). Lengths of type SQLLEN/SQLULEN are pointer-sized.
+
+        [DllImport("odbc32.dll", CharSet = CharSet.Ansi)]
+        internal static extern short SQLDriverConnect(IntPtr connectionHandle, IntPtr windowHandle, string inConnectionString,
+            short stringLength1, StringBuilder outConnectionString, short bufferLength, out short stringLength2, ushort driverCompletion);
+
+        [DllImport("odbc32.dll")]
+        internal static extern short SQLDisconnect(IntPtr connectionHandle);
+
+        [DllImport("odbc32.dll", CharSet = CharSet.Ansi)]
+        internal static extern short SQLTables(IntPtr statementHandle, string catalogName, short nameLength1, string schemaName,
+            short nameLength2, string tableName, short nameLength3, string tableType, short nameLength4);
+
+        [DllImport("odbc32.dll", CharSet = CharSet.Ansi)]
+        internal static extern short SQLColumns(IntPtr statementHandle, string catalogName, short nameLength1, string schemaName,
+            short nameLength2, string tableName, short nameLength3, string columnName, short nameLength4);
+
+        [DllImport("odbc32.dll")]
+        internal static extern short SQLNumResultCols(IntPtr statementHandle, out short columnCount);
+
+        [DllImport("odbc32.dll", CharSet = CharSet.Ansi)]
+        internal static extern short SQLDescribeCol(IntPtr statementHandle, ushort columnNumber, StringBuilder columnName,
+            short bufferLength, out short nameLength, out short dataType, out UIntPtr columnSize, out short decimalDigits, out short nullable);
+
+        [DllImport("odbc32.dll")]
+        internal static extern short SQLFetch(IntPtr statementHandle);
+
+        [DllImport("odbc32.dll")]
+        internal static extern short SQLGetData(IntPtr statementHandle, ushort columnNumber, short targetType,
+            byte[] targetValue, IntPtr bufferLength, out IntPtr strLenOrInd);
     }
 
     /// <summary>

@@ -39,6 +39,18 @@ namespace DbApi.UI
         }
 
         /// <summary>
+        /// Windows keeps a window centred on a smaller parent inside the screen; Mono does not, so a
+        /// tall pane would open with its top off the screen.
+        /// </summary>
+        protected override void OnLoad(EventArgs e)
+        {
+            base.OnLoad(e);
+            Rectangle area = Screen.FromControl(this).WorkingArea;
+            this.Location = new Point(Math.Max(area.Left, Math.Min(this.Left, area.Right - this.Width)),
+                Math.Max(area.Top, Math.Min(this.Top, area.Bottom - this.Height)));
+        }
+
+        /// <summary>
         /// Back button has been clicked. Move to the previous form.
         /// </summary>
         private void buttonBack_Click(object sender, EventArgs e)

@@ -1,7 +1,9 @@
 using System;
 using System.Data.Odbc;
+using System.Text;
 
 using System.Collections.Generic;
+using DbApi.PInvoke;
 
 namespace DbApi.DataProviders.Odbc
 {
@@ -75,7 +77,7 @@ namespace DbApi.DataProviders.Odbc
                         connection = new OdbcConnection(dataSource.ActiveConnectionString);
                         connection.Open();
 
-                        System.Data.DataTable schemaTable = connection.GetSchema(type);
+                        System.Data.DataTable schemaTable = GetSchema(connection, type, null);
 
                         int index = 0;
                         foreach (System.Data.DataColumn dataColumn in schemaTable.Columns)
@@ -106,7 +108,7 @@ namespace DbApi.DataProviders.Odbc
                             try
                             {
                                 string[] restrictions = new string[] { null, null, tableName, null };
-                                System.Data.DataTable dtColumns = connection.GetSchema("Columns", restrictions);
+                                System.Data.DataTable dtColumns = GetSchema(connection, "Columns", restrictions);
 
                                 List<string> columns = new List<string>();
                                 for (int j = 0; j < dtColumns.Rows.Count; j++)
@@ -151,6 +153,75 @@ namespace DbApi.DataProviders.Odbc
                 throw OdbcSchemaException.CreateFrom(profile, dataSource);
 
             return viewFound;
+        }
+
+        /// <summary>
+        /// OdbcConnection.GetSchema needs metadata that Mono's System.Data lacks (it throws
+        /// ArgumentNullException there); then the catalog calls behind it are made through the driver
+        /// manager: SQLTables for Tables and Views, SQLColumns for Columns (restriction 2 = the table),
+        /// with the same result columns.
+        /// </summary>
+        private System.Data.DataTable GetSchema(OdbcConnection connection, string collection, string[] restrictions)
+        {
+            try
+            {
+                return restrictions == null ? connection.GetSchema(collection) : connection.GetSchema(collection, restrictions);
+            }
+            catch (ArgumentNullException)
+            {
+            }
+            const short SQL_NTS = -3;
+            var table = new System.Data.DataTable(collection);
+            IntPtr env, dbc = IntPtr.Zero, stmt = IntPtr.Zero;
+            Odbc32.SQLAllocHandle(Odbc32.HandleType.SQL_HANDLE_ENV, IntPtr.Zero, out env);
+            try
+            {
+                Odbc32.SQLSetEnvAttr(env, 200 /* SQL_ATTR_ODBC_VERSION */, new IntPtr(3), 0);
+                Odbc32.SQLAllocHandle(Odbc32.HandleType.SQL_HANDLE_DBC, env, out dbc);
+                short length;
+                if (!Odbc32.SQL_SUCCEEDED(Odbc32.SQLDriverConnect(dbc, IntPtr.Zero, dataSource.ActiveConnectionString, SQL_NTS, null, 0, out length, 0)))
+                    throw new InvalidOperationException("ODBC catalog call failed: " + collection);
+                Odbc32.SQLAllocHandle(Odbc32.HandleType.SQL_HANDLE_STMT, dbc, out stmt);
+                short rc = collection == "Columns"
+                    ? Odbc32.SQLColumns(stmt, null, 0, null, 0, restrictions[2], SQL_NTS, null, 0)
+                    : Odbc32.SQLTables(stmt, null, 0, null, 0, null, 0, collection == "Views" ? "VIEW" : "TABLE", SQL_NTS);
+                short count;
+                if (!Odbc32.SQL_SUCCEEDED(rc) || !Odbc32.SQL_SUCCEEDED(Odbc32.SQLNumResultCols(stmt, out count)))
+                    throw new InvalidOperationException("ODBC catalog call failed: " + collection);
+                for (ushort column = 1; column <= count; column++)
+                {
+                    var name = new StringBuilder(256);
+                    short type, digits, nullable;
+                    UIntPtr size;
+                    Odbc32.SQLDescribeCol(stmt, column, name, (short)name.Capacity, out length, out type, out size, out digits, out nullable);
+                    table.Columns.Add(name.ToString());
+                }
+                byte[] buffer = new byte[1024];
+                while (Odbc32.SQL_SUCCEEDED(Odbc32.SQLFetch(stmt)))
+                {
+                    object[] row = new object[count];
+                    for (ushort column = 1; column <= count; column++)
+                    {
+                        IntPtr read;
+                        Odbc32.SQLGetData(stmt, column, 1 /* SQL_C_CHAR */, buffer, new IntPtr(buffer.Length), out read);
+                        long n = read.ToInt64();
+                        row[column - 1] = n < 0 ? (object)DBNull.Value : Encoding.UTF8.GetString(buffer, 0, (int)Math.Min(n, buffer.Length - 1));
+                    }
+                    table.Rows.Add(row);
+                }
+            }
+            finally
+            {
+                if (stmt != IntPtr.Zero)
+                    Odbc32.SQLFreeHandle(Odbc32.HandleType.SQL_HANDLE_STMT, stmt);
+                if (dbc != IntPtr.Zero)
+                {
+                    Odbc32.SQLDisconnect(dbc);
+                    Odbc32.SQLFreeHandle(Odbc32.HandleType.SQL_HANDLE_DBC, dbc);
+                }
+                Odbc32.SQLFreeHandle(Odbc32.HandleType.SQL_HANDLE_ENV, env);
+            }
+            return table;
         }
     }
 }
