@@ -15,7 +15,7 @@ namespace Tests
     /// the desktop program's host was) against the batch server stand-in, which the test starts on 127.0.0.1 at a
     /// free port with tests/data/webstore/stores.xml.
     /// </summary>
-    public class WebStoreTests : IClassFixture<WebStoreTests.Fixture>
+    public class WebStoreTests : IClassFixture<WebStoreTests.Fixture>, IDisposable
     {
         public class Fixture : IDisposable
         {
@@ -60,6 +60,12 @@ namespace Tests
             this.fixture = fixture;
             fixture.Server.Load(Data("stores.xml"));
             fixture.Log.GetStringBuilder().Clear();
+        }
+
+        public void Dispose()
+        {
+            if (Directory.Exists(appData))
+                Directory.Delete(appData, true);
         }
 
         internal static string Data(string file)
