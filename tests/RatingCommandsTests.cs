@@ -49,6 +49,13 @@ namespace Tests
             Assert.Contains("add-on RestrictedDestinationEntryRatesPerPiece: 3.65", output);
         }
 
+        [Fact]
+        public void RatesDomesticExpress()
+        {
+            // Express to a US ZIP is domestic and in the engine's domestic list: zone 8, commercial 16 oz price.
+            Assert.Contains("postage: 37.95", StartRunner.Run("rate", Data(), "10001", "90210", "10", "Express"));
+        }
+
         [Theory]
         [InlineData("GB", "63.40")]        // price group 3
         [InlineData("CA:K1A0B1", "46.85")] // Canada with a postal code: zone 2 of region 1 from ZIP 100

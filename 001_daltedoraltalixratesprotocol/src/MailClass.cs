@@ -182,8 +182,8 @@ namespace daltedor.altalix.rates.protocol
         Package_Services_Priority_Mail = Priority,
         PriorityMail = Priority,
         USPSPriorityMail = Priority,
-        EX = Express,
-        EXP = Express,
+        EX = 581,  // Utils.IsDomestic: an international class, not domestic Express
+        EXP = 582,  // Utils.IsNonUSPS: not USPS
         EXPRESS_MAIL = Express,
         ExpressMail = Express,
         MailClassExpressMail = Express,
@@ -247,7 +247,7 @@ namespace daltedor.altalix.rates.protocol
         FCMI_FLAT = MailClassIntlFirstClassFlat,
         FIRST_CLASS_MAIL_INTL_FLAT = MailClassIntlFirstClassFlat,
         MailClassFirstClassMailInternationalLargeEnvelope = MailClassIntlFirstClassFlat,
-        CM = Critical,  // Critical Mail
+        CM = 583,  // Utils.IsDomestic: an international class, not Critical Mail
         CriticalMail = Critical,
         MailClass_ParcelSelect = ParcelSelect,
         PARCEL_SELECT_GROUND = ParcelSelect,
@@ -547,7 +547,7 @@ namespace daltedor.altalix.rates.protocol
         EXP_SH_GD_PK = 199,
         EXP_SH_GIFTS = 200,
         EXP_SH_MATERIAL = 201,
-        EXSAver = 202,
+        EXSAver = Express,  // USPS Priority Mail Express in Utils' domestic list
         EuropeFirstInternationalPriority = 203,
         ExpediteMail = 204,
         FCMEnvelope = 205,

@@ -249,10 +249,7 @@ namespace daltedor.rates.International
             }
             // The price group is looked up with the compatible USPS service, so consolidator
             // classes are categorized under their USPS counterpart.
-            MailClass rateSetService = service_type;
-            PackageType rateSetPackage = rate.PackageType;
-            ToRateSetNames(ref rateSetService, ref rateSetPackage);
-            var priceGroup = RateCalc.PostalRS.GetInternationalPriceGroup(rate.ToCountryID, rateSetService, rateSetPackage, rate.ShipDate, Utils.GetAppropriateInternationalRatingDataType(service_type));
+            var priceGroup = RateCalc.PostalRS.GetInternationalPriceGroup(rate.ToCountryID, service_type, rate.PackageType, rate.ShipDate, Utils.GetAppropriateInternationalRatingDataType(service_type));
             var pkgFormFactor = convert.ConvertPackageTypeToFormFactor(rate.PackageType);
             return RateCategory.GetFourDigitMailCategory((MailService)service_type, (FormFactor)pkgFormFactor, priceCategory,
                 false,
@@ -2850,25 +2847,6 @@ namespace daltedor.rates.International
         }
 
         /// <summary>
-        /// The rate set's international price methods (GetInternationalServiceRate, GetInternationalPriceGroup)
-        /// name the USPS services Express, Priority and FirstClass, a flat Envelope and any other regular piece
-        /// Parcel. Other services and package types keep their names.
-        /// </summary>
-        private static void ToRateSetNames(ref MailClass mailClass, ref PackageType packageType)
-        {
-            MailClass service = mailClass == MailClass.ExpressMailInternational ? MailClass.Express
-                : mailClass == MailClass.PriorityMailInternational ? MailClass.Priority
-                : mailClass == MailClass.FirstClassMailInternational ? MailClass.FirstClass : mailClass;
-            if (service == mailClass)
-                return;
-            mailClass = service;
-            if (packageType == PackageType.LargeEnvelope)
-                packageType = PackageType.Envelope;
-            else if (InternationalRateCalculationHelper.is_regular_package(packageType))
-                packageType = PackageType.Parcel;
-        }
-
-        /// <summary>
         /// Returns 0 rate when rateset and/or rate not found
         /// </summary>
         public decimal GetInternationalServiceRate(int countryId, int regionId, int zone, decimal weightInOunces,
@@ -2893,7 +2871,6 @@ namespace daltedor.rates.International
             {
                 try
                 {
-                    ToRateSetNames(ref mailClass, ref packageType);
                     result = consolidatorRateSet.GetInternationalServiceRate(countryId, regionId, zone, weightInOunces,
                         mailClass, packageType, consolidatorType, eRatingDataType, shipToConsolidator, shipDate, isMachinable, out isNsa, sourceZip, destinationPostalCode, contentType, isUPSAndOverSizedPieceSurchargeIsApplicable);
                 }

@@ -92,9 +92,11 @@ namespace RateAPI.RateSet.Minimalistic
 			switch(mailClass)
 			{
 				case MailClass.Express :
+				case MailClass.ExpressMailInternational:
 					priceGroup = countryRateInfo.ExpressPriceGroup;
 					break;
 				case MailClass.Priority:
+				case MailClass.PriorityMailInternational:
 					// Regional rate boxes use their own price group rather than the Priority
 					// group.
 					if(
@@ -108,9 +110,10 @@ namespace RateAPI.RateSet.Minimalistic
 						priceGroup =  countryRateInfo.PriorityPriceGroup;
 					break;
 				case MailClass.FirstClass :
+				case MailClass.FirstClassMailInternational:
 					priceGroup =  countryRateInfo.FirstClassPriceGroup;
 					if(packageType == PackageType.Envelope ||
-						packageType == PackageType.Letter)
+						packageType == PackageType.Letter || packageType == PackageType.LargeEnvelope)
 					{
 						priceGroup =  GetSpecialRatingRule(shipDate) >= 17 ? countryRateInfo.FirstClassFlatPriceGroup : countryRateInfo.FirstClassPriceGroup;
 					}
@@ -298,8 +301,9 @@ namespace RateAPI.RateSet.Minimalistic
  			switch(mailClass)
 			{
 				case MailClass.Express :
+				case MailClass.ExpressMailInternational:
 					if(packageType == PackageType.Envelope ||
-						packageType == PackageType.Parcel ||
+						packageType == PackageType.Parcel || packageType == PackageType.Package || packageType == PackageType.LargeEnvelope ||
 						packageType == PackageType.LargeFlatContent ||
 						packageType == PackageType.SmallFlatContent ||
 						packageType == PackageType.SmallFlatContentNonMachinable)
@@ -350,8 +354,9 @@ namespace RateAPI.RateSet.Minimalistic
 					}
 					break;
 				case MailClass.Priority:
+				case MailClass.PriorityMailInternational:
 					if(packageType == PackageType.Envelope ||
-						packageType == PackageType.Parcel ||
+						packageType == PackageType.Parcel || packageType == PackageType.Package || packageType == PackageType.LargeEnvelope ||
 						packageType == PackageType.LargeFlatContent ||
 						packageType == PackageType.SmallFlatContent ||
 						packageType == PackageType.SmallFlatContentNonMachinable)
@@ -461,8 +466,9 @@ namespace RateAPI.RateSet.Minimalistic
 					}
 					break;
 				case MailClass.FirstClass :
+				case MailClass.FirstClassMailInternational:
 
-					if(packageType == PackageType.Envelope)
+					if(packageType == PackageType.Envelope || packageType == PackageType.LargeEnvelope)
 					{
 						// The weight limit for a first-class envelope depends on whether its
 						// content is a document.
@@ -483,7 +489,7 @@ namespace RateAPI.RateSet.Minimalistic
 								RatingDataType.Live,
 								out isNsa);
 					}
-					else if(packageType == PackageType.Parcel ||
+					else if(packageType == PackageType.Parcel || packageType == PackageType.Package ||
 						packageType == PackageType.LargeFlatContent ||
 						packageType == PackageType.SmallFlatContent ||
 						packageType == PackageType.SmallFlatContentNonMachinable)
