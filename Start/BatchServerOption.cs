@@ -23,6 +23,8 @@ namespace Start
             Registry.SetValue(key, "BatchServerURL", root + "batchv3.asmx");
             Registry.SetValue(key, "BatchServerV2URL", root + "v2");
             Registry.SetValue(key, "BatchServerTimeoutSeconds", 30, RegistryValueKind.DWord);
+            // DbApi reads them when its server interface is made; a later run in the same process (the tests) reads them again.
+            DbApi.DataProviders.WebStores.BatchServerInterface.Instance.RefreshUrlFromRegistry();
         }
     }
 }

@@ -21,20 +21,7 @@ namespace Tests
 
         public DbApiJobsTests()
         {
-            string data = null;
-            for (var d = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory); d != null && data == null; d = d.Parent)
-                if (Directory.Exists(Path.Combine(d.FullName, "tests", "data", "dbapi")))
-                    data = Path.Combine(d.FullName, "tests", "data", "dbapi");
-            Assert.NotNull(data);
-            foreach (string file in Directory.GetFiles(data, "*", SearchOption.AllDirectories))
-            {
-                string copy = Path.Combine(dir, file.Substring(data.Length + 1));
-                Directory.CreateDirectory(Path.GetDirectoryName(copy));
-                if (file.EndsWith(".xml"))
-                    File.WriteAllText(copy, File.ReadAllText(file).Replace("/tmp/dbapi/", dir + "/"));
-                else
-                    File.Copy(file, copy);
-            }
+            DbApiExample.CopyTo(dir);
         }
 
         public void Dispose()

@@ -77,7 +77,7 @@ namespace Tests
         public void ResourcesLoad(string stringTable)
         {
             var strings = new ResourceManager(stringTable, typeof(DbApiBatch).Assembly);
-            Assert.Equal("Batch has encountered an error.", strings.GetString("STAMPS_COM_BATCH_HAS_ENCOUNTERED_AN_ERROR"));
+            Assert.Equal("Batch has encountered an error.", strings.GetString("BATCH_HAS_ENCOUNTERED_AN_ERROR"));
             Assert.StartsWith("http://127.0.0.1/", strings.GetString("MISSING_ODBC_DRIVER_HELP_URL"));
 
             // Images are kept preserialized; they must come back as bitmaps under Mono.

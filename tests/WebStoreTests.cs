@@ -17,22 +17,23 @@ namespace Tests
     /// </summary>
     public class WebStoreTests : IClassFixture<WebStoreTests.Fixture>, IDisposable
     {
-        public class Fixture : IDisposable
+        public class Fixture
         {
-            public readonly BatchServer.Server Server;
+            public readonly BatchServer.Server Server = InProcessServer.Value;
             public readonly StringWriter Log = new StringWriter();
             public readonly string Display = Screen.Value;
 
             public Fixture()
             {
-                Server = new BatchServer.Server(Data("stores.xml"), 0) { Log = TextWriter.Synchronized(Log) };
-            }
-
-            public void Dispose()
-            {
-                Server.Dispose();
+                Server.Log = TextWriter.Synchronized(Log);
             }
         }
+
+        /// <summary>
+        /// The server of every test that runs the start in this process: DbApi keeps the first V2 server address it
+        /// is given for the rest of the process (BatchServerInterfaceV2.GetBatchV2).
+        /// </summary>
+        internal static readonly Lazy<BatchServer.Server> InProcessServer = new Lazy<BatchServer.Server>(() => new BatchServer.Server(Data("stores.xml"), 0));
 
         /// <summary>
         /// DbApi sets the wait cursor when it saves a profile, so it needs a screen: DISPLAY's, or else an Xvfb
@@ -261,112 +262,13 @@ namespace Tests
         {
             string branding = Environment.GetEnvironmentVariable("SMUI_BRANDING");
             Environment.SetEnvironmentVariable("SMUI_BRANDING", "1");
-            string output = null;
-            Exception failure = null;
-            var thread = new Thread(() =>
-            {
-                try
-                {
-                    output = StartRunner.Run(new[] { "dbapi", "--server", fixture.Server.Url, "--appdata", appData }.Concat(args).ToArray());
-                }
-                catch (Exception e)
-                {
-                    failure = e;
-                }
-            });
-            thread.SetApartmentState(ApartmentState.STA);
-            thread.Start();
             try
             {
-                user(new User());
+                return User.Run(user, new[] { "dbapi", "--server", fixture.Server.Url, "--appdata", appData }.Concat(args).ToArray());
             }
             finally
             {
-                // a step that failed leaves windows open: close them all
-                for (int i = 0; i < 20 && !thread.Join(i == 0 ? 60000 : 500); i++)
-                    foreach (Form form in User.Forms())
-                        form.BeginInvoke(new Action(form.Close));
                 Environment.SetEnvironmentVariable("SMUI_BRANDING", branding);
-            }
-            if (failure != null)
-                throw new Exception("the command failed", failure);
-            return output;
-        }
-
-        /// <summary>What the user does: waits for a window, reads and clicks its controls, loads a page.</summary>
-        private class User
-        {
-            public static Form[] Forms()
-            {
-                try
-                {
-                    return Application.OpenForms.Cast<Form>().ToArray();
-                }
-                catch (InvalidOperationException)
-                {
-                    return new Form[0];
-                }
-            }
-
-            public Form WaitFor(string type)
-            {
-                for (int i = 0; i < 300; i++)
-                {
-                    Form form = Forms().FirstOrDefault(f => f.GetType().Name == type && f.Visible && f.IsHandleCreated);
-                    if (form != null)
-                        return form;
-                    Thread.Sleep(100);
-                }
-                throw new TimeoutException("no " + type + " window; open: " + string.Join(", ", Forms().Select(f => f.GetType().Name)));
-            }
-
-            public void WaitGone(Form form)
-            {
-                for (int i = 0; i < 300 && Forms().Contains(form) && form.Visible; i++)
-                    Thread.Sleep(100);
-            }
-
-            /// <summary>The text of the form's control NAME once it has one.</summary>
-            public string Text(Form form, string name)
-            {
-                for (int i = 0; i < 100; i++)
-                {
-                    string text = (string)form.Invoke(new Func<string>(() => Find(form, name).Text));
-                    if (!string.IsNullOrEmpty(text))
-                        return text;
-                    Thread.Sleep(100);
-                }
-                return "";
-            }
-
-            public void Click(Form form, string button)
-            {
-                form.BeginInvoke(new Action(() => ((Button)Find(form, button)).PerformClick()));
-            }
-
-            public void Close(Form form)
-            {
-                form.BeginInvoke(new Action(form.Close));
-            }
-
-            /// <summary>What the user's browser does with the address the browser window shows: loads the page.</summary>
-            public string Visit(string url)
-            {
-                using (var client = new WebClient())
-                    return client.DownloadString(url);
-            }
-
-            private static Control Find(Control parent, string name)
-            {
-                foreach (Control child in parent.Controls)
-                {
-                    if (child.Name == name)
-                        return child;
-                    Control found = Find(child, name);
-                    if (found != null)
-                        return found;
-                }
-                return null;
             }
         }
 

@@ -516,6 +516,9 @@ public abstract class DataProvider: Validating, ICloneable
                   (provider as DataProviders.Odbc.OdbcProvider).ItemWeightUnit = (targetProvider as DataProviders.Odbc.OdbcProvider).ItemWeightUnit;
                   (provider as DataProviders.Odbc.OdbcProvider).DimensionUnit = (targetProvider as DataProviders.Odbc.OdbcProvider).DimensionUnit;
                   (provider as DataProviders.Odbc.OdbcProvider).GiftUnit = (targetProvider as DataProviders.Odbc.OdbcProvider).GiftUnit;
+                  (provider as DataProviders.Odbc.OdbcProvider).MailDateFormat = (targetProvider as DataProviders.Odbc.OdbcProvider).MailDateFormat;
+                  (provider as DataProviders.Odbc.OdbcProvider).PrintDateFormat = (targetProvider as DataProviders.Odbc.OdbcProvider).PrintDateFormat;
+                  (provider as DataProviders.Odbc.OdbcProvider).OrderIdOptions = (targetProvider as DataProviders.Odbc.OdbcProvider).OrderIdOptions;
               }
               break;
           case ProviderType.Xml:

@@ -48,7 +48,7 @@ namespace DbApi.UI
         protected BatchServerErrorDialog(string code, string message, string details, string url) {
 			InitializeComponent();
 			
-            textBoxErrorMessage.Text = res.WLS("STAMPS_COM_BATCH_HAS_ENCOUNTERED_AN_ERROR");
+            textBoxErrorMessage.Text = res.WLS("BATCH_HAS_ENCOUNTERED_AN_ERROR");
 
             // Both heights must be captured before anything below changes Height. Collapsing
             // removes exactly the details box height, so a height H collapses to H - 118.
@@ -63,7 +63,7 @@ namespace DbApi.UI
 
 			if (String.IsNullOrEmpty(message))
 			{
-                message = res.WLS("STAMPS_COM_BATCH_HAS_ENCOUNTERED_AN_ERROR");
+                message = res.WLS("BATCH_HAS_ENCOUNTERED_AN_ERROR");
 			}
 
 			// Highlight the link text inside the help label

@@ -220,19 +220,17 @@ namespace DbApi.UI
         private bool ProfileTypeEnabled(ProfileType type)
         {
             bool enabled = false;
-            // Only ODBC can be enabled, and only in native context. Every other type, web stores
-            // included, yields false here, so AddIfEnabled skips it.
-            if (DbApiBatch.isNativeContext)
+            // Only ODBC can be enabled, as the constructor set odbcEnabled: in native context by
+            // the application capability and the profile manager, always for a managed host. Every
+            // other type, web stores included, yields false here, so AddIfEnabled skips it.
+            switch (type)
             {
-                switch (type)
-                {
-                    case ProfileType.Odbc:
-                        enabled = true;
-                        break;
-                    default:
-                        enabled = false;
-                        break;
-                }
+                case ProfileType.Odbc:
+                    enabled = this.odbcEnabled;
+                    break;
+                default:
+                    enabled = false;
+                    break;
             }
             return enabled;
         }

@@ -75,8 +75,8 @@ namespace DbApi.UI
 		private void BuildConnectionString(OdbcDataSource dataSource)
 		{
 			string connectionString = dataSource.BuildConnectionString();
-			SaveToProfile(); // save to profile because it may change after validation
 			textBoxConnectionString.Text = connectionString;
+			SaveToProfile(); // save to profile because it may change after validation
 			// Kept as the value Reset restores: the string built when the dialog opened, not the
 			// last one saved.
 			origConnectionString = connectionString;

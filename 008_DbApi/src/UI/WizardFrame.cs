@@ -42,9 +42,9 @@ namespace DbApi.UI
         /// Windows keeps a window centred on a smaller parent inside the screen; Mono does not, so a
         /// tall pane would open with its top off the screen.
         /// </summary>
-        protected override void OnLoad(EventArgs e)
+        protected override void OnShown(EventArgs e)
         {
-            base.OnLoad(e);
+            base.OnShown(e);
             Rectangle area = Screen.FromControl(this).WorkingArea;
             this.Location = new Point(Math.Max(area.Left, Math.Min(this.Left, area.Right - this.Width)),
                 Math.Max(area.Top, Math.Min(this.Top, area.Bottom - this.Height)));

@@ -109,8 +109,8 @@ namespace DbApi.UI
 		}
 
 		/// <summary>
-		/// True only for the four "new" operations, including their postback variants. Every edit
-		/// operation returns false.
+		/// True for the "new" operations, including their postback variants and the new stores over
+		/// an Access, Excel or CSV file. Every edit operation returns false.
 		/// </summary>
 		internal static bool OperationIsOdbcNewProfile(WizardOperation op)
 		{
@@ -121,6 +121,9 @@ namespace DbApi.UI
 				case WizardOperation.OdbcNewProfile_PostbackDataSource:
 				case WizardOperation.OdbcNewStore:
 				case WizardOperation.OdbcNewStore_PostbackDataSource:
+				case WizardOperation.AccessEditStore:
+				case WizardOperation.ExcelEditStore:
+				case WizardOperation.TextCSVEditStore:
 					return true;
 			}
 

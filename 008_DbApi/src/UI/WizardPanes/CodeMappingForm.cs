@@ -81,11 +81,12 @@ namespace DbApi.UI.WizardPanes
             this.operation = operation;
             this.helpId = helpId;
             this.helpUrl = helpUrl;
-            // Only these four ODBC operations map user codes to values. Every other operation is
-            // treated as postback.
+            // Only these ODBC operations (the import mapping panes') map user codes to values.
+            // Every other operation is treated as postback.
             switch (operation)
             {
                 case WizardOperation.OdbcNewProfile:
+                case WizardOperation.OdbcEditProfile_ActivateProfile:
                 case WizardOperation.OdbcEditProfile_DataOriginMapping:
                 case WizardOperation.OdbcNewStore:
                 case WizardOperation.OdbcEditStore_DataOriginMapping:

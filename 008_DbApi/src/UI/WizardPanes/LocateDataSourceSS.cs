@@ -19,8 +19,8 @@ namespace DbApi.UI.WizardPanes
 
         private OdbcProvider odbcProvider;
         /// <summary>
-        /// Created in PopulateControlData. GetNextForm reads its origConnectionString, so
-        /// PopulateControlData must run before navigation.
+        /// Built for the location chosen (Browse, or GetNextForm for a typed one). GetNextForm
+        /// reads its origConnectionString.
         /// </summary>
         private ConfirmOdbcConnectionSS objDlg;
 
@@ -71,6 +71,8 @@ namespace DbApi.UI.WizardPanes
             // Saving first writes the chosen location into the target profile before the
             // connection string is copied and the next pane is chosen.
             SaveToProfile(TargetProfile);
+            if (objDlg == null)
+                objDlg = new ConfirmOdbcConnectionSS(WizardPaneId.OdbcConfirmConnectionSS, TargetProfile, WizardOperation.OdbcNewStore);
 
             switch (Operation)
             {
@@ -147,8 +149,6 @@ namespace DbApi.UI.WizardPanes
                     break;
             }
 
-            // Always built for OdbcNewStore, whatever this pane's Operation is.
-            objDlg = new ConfirmOdbcConnectionSS(WizardPaneId.OdbcConfirmConnectionSS, TargetProfile, WizardOperation.OdbcNewStore);
             // Stays disabled until Browse succeeds. Typing a path by hand does not enable it.
             linkLabelAdvCS.Enabled = false;
         }
@@ -268,6 +268,13 @@ namespace DbApi.UI.WizardPanes
                     textBoxLocation.Text = dlg.SelectedPath;
                     linkLabelAdvCS.Enabled = true;
                 }
+            }
+            if (linkLabelAdvCS.Enabled)
+            {
+                // The connection dialog is built for the location chosen. Always built for
+                // OdbcNewStore, whatever this pane's Operation is.
+                SaveToProfile(TargetProfile);
+                objDlg = new ConfirmOdbcConnectionSS(WizardPaneId.OdbcConfirmConnectionSS, TargetProfile, WizardOperation.OdbcNewStore);
             }
         }
 
