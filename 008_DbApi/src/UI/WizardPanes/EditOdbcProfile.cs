@@ -261,7 +261,7 @@ namespace DbApi.UI.WizardPanes
             return WizardPaneId.ReturnAddressHiddenPostage;
         }
 
-        public void SetParentDialogDelegate(DelegateLoadDialog parentDialogDelegate)
+        public virtual void SetParentDialogDelegate(DelegateLoadDialog parentDialogDelegate)
         {
             parentLoadDialogDelegate = parentDialogDelegate;
         }
