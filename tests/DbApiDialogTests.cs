@@ -110,6 +110,7 @@ namespace Tests
             SignedIn(user =>
             {
                 Form source = user.WaitFor("ChooseStoreSource");
+                user.Set(source, "treeViewProfileTypes", "ODBC");
                 user.Click(source, "button1");
                 Form wizard = user.WaitFor("WizardFrame");
                 user.Set(wizard, "textBoxProfileName", "Shop Orders");

@@ -166,7 +166,7 @@ namespace Tests
             Thread.Sleep(300);
         }
 
-        /// <summary>Types into a text box, picks a list entry by its text, or checks a box or option.</summary>
+        /// <summary>Types into a text box, picks a list or tree entry by its text, or checks a box or option.</summary>
         public void Set(Form form, string name, string value)
         {
             Control control = Wait(form, name);
@@ -183,6 +183,8 @@ namespace Tests
                 }
                 else if (control is ListBox)
                     ((ListBox)control).SelectedIndex = ((ListBox)control).FindStringExact(value);
+                else if (control is TreeView)
+                    ((TreeView)control).SelectedNode = ((TreeView)control).Nodes.Cast<TreeNode>().Single(n => n.Text == value);
                 else if (control is CheckBox)
                     ((CheckBox)control).Checked = value == "true";
                 else if (control is RadioButton)

@@ -272,6 +272,29 @@ namespace Tests
             }
         }
 
+        [Theory]
+        [InlineData("eBay", "&storeName=New+Shop", "Store connected: New Shop (store 501, marketplace 1)")] // a V2 store type: connected
+        [InlineData("Volusion", "", "CreateWebStore: created")] // a V1 store type: created over SOAP, set up on the site
+        public void ANewStoreIsSetUpOnTheSiteAndBecomesAProfile(string storeType, string page, string logged)
+        {
+            fixture.Server.Load(Data("empty.xml")); // no stores yet: one profile, within the unpaid plan
+            DbapiWithUser(user =>
+            {
+                Form source = user.WaitFor("ChooseStoreSource");
+                user.Set(source, "treeViewProfileTypes", storeType);
+                user.Click(source, "button1");
+                Form browser = user.WaitFor("ModalBrowser");
+                user.Visit(user.Text(browser, "textBoxAddress") + page); // the user sets the store up
+                user.Close(browser);
+                Form wizard = user.WaitFor("WizardFrame");
+                user.Click(wizard, "buttonDone");
+                user.WaitGone(wizard);
+                user.Click(user.WaitFor("ManageProfiles"), "buttonDone");
+            }, "BatchAutoNewProfile", "0");
+            Assert.Contains(logged, ServerLog);
+            Assert.Equal("2 item(s)", Dbapi("GetBatchProfileIds").Split('\n')[0]);
+        }
+
         [Fact]
         public void EditingAV2StoreBringsInTheNameGivenOnItsSettingsPage()
         {

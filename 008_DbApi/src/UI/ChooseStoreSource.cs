@@ -220,13 +220,26 @@ namespace DbApi.UI
         private bool ProfileTypeEnabled(ProfileType type)
         {
             bool enabled = false;
-            // Only ODBC can be enabled, as the constructor set odbcEnabled: in native context by
-            // the application capability and the profile manager, always for a managed host. Every
-            // other type, web stores included, yields false here, so AddIfEnabled skips it.
+            // As the constructor set the flags: in native context by the application capability
+            // and the profile manager; a managed host gets ODBC only. Every other type yields false
+            // here, so AddIfEnabled skips it.
             switch (type)
             {
                 case ProfileType.Odbc:
                     enabled = this.odbcEnabled;
+                    break;
+                case ProfileType.WebStoreAmazon:
+                case ProfileType.WebStoreEbay:
+                case ProfileType.WebStoreGoogle:
+                case ProfileType.WebStorePayPal:
+                case ProfileType.WebStoreYahoo:
+                case ProfileType.WebStoreOther:
+                case ProfileType.WebStorePhpZenCart:
+                case ProfileType.WebStorePhpXCart:
+                case ProfileType.WebStorePhpMagento:
+                case ProfileType.WebStorePhpOSCommerce:
+                case ProfileType.WebStoreEtsy:
+                    enabled = this.webStoreEnabled;
                     break;
                 default:
                     enabled = false;
@@ -603,7 +616,7 @@ namespace DbApi.UI
                     // profileType is non-null here, because only a selected node's Tag can produce
                     // one of these types. Its webStoreType was set when GetWebStoreProfileTypes
                     // built the entry.
-                    var x = new NewWebstoreWizard(this, ProviderType.WebStore, profileType.webStoreType, this.isBatch);
+                    var x = new NewWebstoreWizard(this, profileType.webStoreType.DataProviderType, profileType.webStoreType, this.isBatch);
                     x.Start();
                     this.Close();
                     break;
