@@ -1,7 +1,6 @@
 // Start option `dbapi --server URL`: points DbApi's web-store calls at a batch server (the stand-in in
 // stubs/BatchServer) by the registry values the desktop program's install set, under Mono's registry.
 using System;
-using System.Resources;
 using DbApi;
 using Microsoft.Win32;
 
@@ -11,7 +10,7 @@ namespace Start
     {
         /// <summary>
         /// Writes BatchServerURL (URL + batchv3.asmx, SOAP), BatchServerV2URL (URL + v2, REST) and
-        /// BatchServerTimeoutSeconds under DbApi's HKLM key (its resource HKLM_SOFTWARE_STAMPS_IPOSTAGE).
+        /// BatchServerTimeoutSeconds under DbApi's HKLM key (its resource HKLM_SOFTWARE_STAMPS_IPOSTAGE, as DbApi looks it up).
         /// </summary>
         static void SetBatchServer(string url)
         {
@@ -19,7 +18,7 @@ namespace Start
             if (!Uri.TryCreate(url, UriKind.Absolute, out uri) || (uri.Scheme != "http" && uri.Scheme != "https"))
                 throw new UsageException("bad batch server address (http://HOST:PORT/): " + url);
             string root = uri.AbsoluteUri.TrimEnd('/') + "/";
-            string key = new ResourceManager("DbApi.Resources.Stamps", typeof(DbApiBatch).Assembly).GetString("HKLM_SOFTWARE_STAMPS_IPOSTAGE");
+            string key = res.WLS("HKLM_SOFTWARE_STAMPS_IPOSTAGE");
             Registry.SetValue(key, "BatchServerURL", root + "batchv3.asmx");
             Registry.SetValue(key, "BatchServerV2URL", root + "v2");
             Registry.SetValue(key, "BatchServerTimeoutSeconds", 30, RegistryValueKind.DWord);

@@ -176,7 +176,7 @@ namespace DbApi.DataProviders.Odbc
             Odbc32.SQLAllocHandle(Odbc32.HandleType.SQL_HANDLE_ENV, IntPtr.Zero, out env);
             try
             {
-                Odbc32.SQLSetEnvAttr(env, 200 /* SQL_ATTR_ODBC_VERSION */, new IntPtr(3), 0);
+                Odbc32.SQLSetEnvAttr(env, OdbcApi.SQL_ATTR_ODBC_VERSION, new IntPtr(OdbcApi.SQL_OV_ODBC3), 0);
                 Odbc32.SQLAllocHandle(Odbc32.HandleType.SQL_HANDLE_DBC, env, out dbc);
                 short length;
                 if (!Odbc32.SQL_SUCCEEDED(Odbc32.SQLDriverConnect(dbc, IntPtr.Zero, dataSource.ActiveConnectionString, SQL_NTS, null, 0, out length, 0)))
