@@ -127,6 +127,7 @@ namespace Start
             rate.PackageType = package;
             rate.ShipDate = ship_date;
             rate.AddOns = addons.Select(t => new AddOn(t, 0)).ToArray();
+            rate.CalculateDeliveryTime = true;
 
             rate_query_response_type response = new rate_query_response_type();
             ALTALIXRateCalcWrapper.ResetRateQueryResponse(&response);

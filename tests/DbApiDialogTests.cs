@@ -442,6 +442,8 @@ namespace Tests
                 Assert.Equal("The store was not found", user.Text(dialog, "textBoxErrorMessage"));
                 user.Click(dialog, "error_details_btn");
                 Assert.Contains("GetStore 42", user.Text(dialog, "error_detail"));
+                Control details = user.Find(dialog, "error_detail");
+                Assert.True(user.Do(dialog, () => dialog.ClientRectangle.Contains(details.Bounds)), "the details box is outside the window");
                 user.Click(dialog, "btnOk");
             }, "DisplayBatchServerErrorDialog", "0x00500201", "The store was not found", "GetStore 42", "http://127.0.0.1/help", "0");
         }

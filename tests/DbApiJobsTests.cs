@@ -49,16 +49,16 @@ namespace Tests
             }
         }
 
-        private string[] Shipments()
+        private string[] Shipments(string columns = "OrderID, TrackingNumber, Postage")
         {
             var rows = new List<string>();
             using (var connection = new OdbcConnection("Driver=SQLite3;Database=" + Path.Combine(dir, "orders.db")))
             {
                 connection.Open();
-                using (var cmd = new OdbcCommand("SELECT OrderID, TrackingNumber, Postage FROM Shipments ORDER BY OrderID", connection))
+                using (var cmd = new OdbcCommand("SELECT " + columns + " FROM Shipments ORDER BY OrderID", connection))
                 using (OdbcDataReader reader = cmd.ExecuteReader())
                     while (reader.Read())
-                        rows.Add(reader.GetString(0) + " " + reader.GetString(1) + " " + reader.GetDouble(2));
+                        rows.Add(string.Join(" ", Enumerable.Range(0, reader.FieldCount).Select(i => reader.GetValue(i))));
             }
             return rows.ToArray();
         }
@@ -165,6 +165,8 @@ namespace Tests
             Dbapi(0, "PostbackBatchShipments", "sqlite-orders", "@shipment.json");
             Dbapi(0, "PostbackBatchFulFillments", "sqlite-orders", "@fulfillment.json");
             Assert.Equal(new[] { "1002 LX123456789NO 31.5", "1003 9400100000000000000059 0.73" }, Shipments());
+            // a date-time column takes the ship time on the 24-hour clock, not the profile's 12-hour date format
+            Assert.Equal("1003 06/11/2024 15:45:00", Shipments("OrderID, CAST(ShipDate AS TEXT)")[1]);
         }
 
         [Fact]

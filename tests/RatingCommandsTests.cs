@@ -47,13 +47,17 @@ namespace Tests
             Assert.Contains("nsa: False", output);
             Assert.Contains("add-on CertifiedMI: 4.85", output);
             Assert.Contains("add-on RestrictedDestinationEntryRatesPerPiece: 3.65", output);
+            Assert.Contains("delivery days: 1-3 Days", output);
         }
 
         [Fact]
         public void RatesDomesticExpress()
         {
-            // Express to a US ZIP is domestic and in the engine's domestic list: zone 8, commercial 16 oz price.
-            Assert.Contains("postage: 37.95", StartRunner.Run("rate", Data(), "10001", "90210", "10", "Express"));
+            // Express to a US ZIP is domestic and in the engine's domestic list: zone 8, commercial 16 oz price,
+            // and the engine's own estimate, not Priority's.
+            string output = StartRunner.Run("rate", Data(), "10001", "90210", "10", "Express");
+            Assert.Contains("postage: 37.95", output);
+            Assert.Contains("delivery days: 1-2 Days", output);
         }
 
         [Theory]

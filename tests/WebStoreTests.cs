@@ -228,9 +228,14 @@ namespace Tests
         }
 
         [Fact]
-        public void UpdateStoreAnswersTrue()
+        public void UpdateStoreRenamesTheStoreAndSetsItsStateOnTheServer()
         {
-            Assert.Equal("True\n", Dbapi("UpdateStore", "501", "Gifts", "true"));
+            Assert.Equal("True\n", Dbapi("UpdateStore", "501", "Gift Corner", "false"));
+            Assert.Contains("store 501 renamed Gift Corner", ServerLog);
+            Assert.Contains("store 501 deactivated", ServerLog);
+            Assert.Equal("True\n", Dbapi("UpdateStore", "502", "Second", "true"));
+            Assert.Contains("store 502 activated", ServerLog);
+            Assert.Equal("False\n", Dbapi("UpdateStore", "999", "Nowhere", "true"));
         }
 
         [Theory]

@@ -1192,9 +1192,22 @@ namespace DbApi
       return returnVal;
     }
 
+    /// <summary>
+    /// Renames the store and sets its active state on the batch server; true only when the server
+    /// took both. Never throws: a failure is recorded in the error fields.
+    /// </summary>
     public bool UpdateStore([In] string storeId, [In] string storeName, [In] bool status)
     {
-      bool returnVal = true;
+      bool returnVal = false;
+      try
+      {
+        var bi = SSBatchSeverInterface.BatchServerInterfaceV2.GetBatchV2(BatchServerInterface.Instance.bridgeauthenticator, BatchServerInterface.Instance.URLV2);
+        returnVal = bi.UpdateStoreName(storeId, storeName) && (status ? bi.ActivateStore(storeId) : bi.DeActivateStore(storeId));
+      }
+      catch (Exception e)
+      {
+        SaveExceptionInfo(e, this);
+      }
       return returnVal;
     }
 

@@ -436,7 +436,7 @@ namespace DbApi.SSBatchSeverInterface
         public bool ActivateStore(string StoreID)
         {
             bool isReactivated = false;
-            var response = Execute(ShipStationEndPoints.ReActivateStore, null, StoreID, true);
+            var response = Execute(ShipStationEndPoints.ReActivateStore, null, StoreID, "true");
             if (response.StatusCode == HttpStatusCode.OK)
             {
                 isReactivated = true;

@@ -116,8 +116,8 @@ namespace DbApi.UI
 				error_details_btn.Text = "Hide Details";
 			}
 			else {
-				error_detail.Hide();
 				this.Height = ShortHeight;
+				error_detail.Hide();
 				error_details_btn.Text = "Error Details";
 			}
 		}

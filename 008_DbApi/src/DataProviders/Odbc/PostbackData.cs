@@ -217,17 +217,17 @@ namespace DbApi.DataProviders.Odbc
 
         private string BuildQueryString( OdbcConnection connection, string orderId, Dictionary<OdbcFieldId, string> values )
         {
-            this.SetFieldValues( values );
-
             string queryString;
 
             if ( this.provider.UseCustomQueries )
             {
+                this.SetFieldValues( values );
                 queryString = this.BuildCustomQuery();
             }
             else
             {
                 bool recordExists = this.GetColumnDataTypes( connection, orderId );
+                this.SetFieldValues( values );
 
                 if ( this.provider.Postback.PostbackIsAppendOnly || ! recordExists )
                 {
