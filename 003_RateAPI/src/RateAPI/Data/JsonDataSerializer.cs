@@ -74,7 +74,7 @@ namespace RateAPI.Data
             {
                 settings = new JsonSerializerSettings()
                 {
-                    TypeNameHandling = TypeNameHandling.Auto,
+                    TypeNameHandling = TypeNameHandling.None,
                     FloatParseHandling = FloatParseHandling.Decimal,
                 };
                 settings.Converters.Insert(0, new SimpleRatingDataJsonConverter()); // Needed to handle simplified data being passed in.
