@@ -237,7 +237,7 @@ namespace RateAPI.RateSet.Minimalistic
 					case daltedor.altalix.rates.protocol.MailClass.MailClass_StandardPost:
 						edtValue = upEDTV3.Standard;
 						break;
-					case daltedor.altalix.rates.protocol.MailClass.MailClass_LibraryMail:
+					case daltedor.altalix.rates.protocol.MailClass.MailClass_FirstClass:
 						edtValue = upEDTV3.FirstClass;
 						break;
 					case daltedor.altalix.rates.protocol.MailClass.MailClass_Priority:
