@@ -160,6 +160,10 @@ namespace RateAPI.RateSet.Minimalistic
                     for (int monthEntry = 0; monthEntry < yearlyHoliday.Count; ++monthEntry)
                     {
                         PostalHolidayRecord monthlyHoliday = yearlyHoliday[monthEntry];
+                        if (monthlyHoliday == null || monthlyHoliday.PostalHolidaysDateRecords == null)
+                        {
+                            continue;
+                        }
                         // TimeOfOccurance is used as the month number 1-12. Value 0 is the
                         // weekday-only slot.
                         int monthListIndex = (int)monthlyHoliday.TimeOfOccurance;
