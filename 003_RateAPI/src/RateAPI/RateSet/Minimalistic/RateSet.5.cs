@@ -151,6 +151,9 @@ namespace RateAPI.RateSet.Minimalistic
       IValueRecordBase valueRecordBase = this.GetRateTableBase( RateTableIndicator.MediaMail, shipDate, RatingDataType.CommonRates );
       RateValueTable<decimal, ValueUpperCutoff, ValueUpperCutoff> mediaMailRateTable = (RateValueTable<decimal, ValueUpperCutoff, ValueUpperCutoff>)valueRecordBase;
         
+      if ( mediaMailRateTable == null )
+        return mediaMailRateVal;
+
       mediaMailRateVal = mediaMailRateTable.GetValue( weightInOunces, 0 );
       // The negative NSA sign is dropped here, and this method reports no NSA flag.
       if ( mediaMailRateVal < 0 )    
@@ -724,7 +727,10 @@ namespace RateAPI.RateSet.Minimalistic
           {
             rateTables.TryGetValue( RateTableIndicator.FirstClassPackageSurcharge, out valueRecordBase );
             SingleRateValue<decimal, ValueUpperCutoff> nonMachinableTable = (SingleRateValue<decimal, ValueUpperCutoff>)valueRecordBase;
-            nonMachinableSurcharge = nonMachinableTable.GetValue();
+            if ( valueRecordBase != null )
+            {
+              nonMachinableSurcharge = nonMachinableTable.GetValue();
+            }
           }
         }
       }
