@@ -928,7 +928,7 @@ namespace RateAPI.RateSet.Minimalistic
 							shipDate,
 							mailClass,
 							packageType,
-							(int)weightInOunces * 10,
+							(int)(weightInOunces * 10),
 							simpleConsolidatorZone,
 							isUPSAndOverSizedPieceSurchargeIsApplicable);
 					}
@@ -960,7 +960,7 @@ namespace RateAPI.RateSet.Minimalistic
 								shipDate,
 								mailClass,
 								packageType,
-								(int)weightInOunces * 10,
+								(int)(weightInOunces * 10),
 								upsIntlHelperZone,
 								isUPSAndOverSizedPieceSurchargeIsApplicable);
 						}
