@@ -176,7 +176,7 @@ namespace RateAPI.RateSet.Minimalistic
 						mailClass,
 						packageType,
 						addOnType,
-						(int)weightInOunces * 10,
+						(int)(weightInOunces * 10),
 						fedExIntlPriceGroup);
 					break;
 
@@ -203,7 +203,7 @@ namespace RateAPI.RateSet.Minimalistic
 							mailClass,
 							packageType,
 							addOnType,
-							(int)weightInOunces * 10,
+							(int)(weightInOunces * 10),
 							addOnDestCountryListEnumId);
 					}
 					break;
@@ -368,7 +368,7 @@ namespace RateAPI.RateSet.Minimalistic
 							mailClass,
 							packageType,
 							surchargeType,
-							(int)weightInOunces * 10,
+							(int)(weightInOunces * 10),
 							fedExIntlPriceGroup);
 					}
 					break;
@@ -387,7 +387,7 @@ namespace RateAPI.RateSet.Minimalistic
 						mailClass,
 						packageType,
 						surchargeType,
-						(int)weightInOunces * 10,
+						(int)(weightInOunces * 10),
 						surchargeDestCountryListEnumId);
 					break;
 
@@ -667,6 +667,10 @@ namespace RateAPI.RateSet.Minimalistic
 							RatingDataType.RDT_COMMERCIAL_BASE,
 							out countryCode,
 							out currencyCode);
+					if (countryRateInfo == null)
+					{
+						break;
+					}
 					maxLength = countryRateInfo.PriorityMailMaxLength;
 					maxGirthPlusLength = countryRateInfo.PriorityMailMaxGirthPlusLength;
 					break;
@@ -679,6 +683,10 @@ namespace RateAPI.RateSet.Minimalistic
 							RatingDataType.RDT_COMMERCIAL_BASE,
 							out countryCode,
 							out currencyCode);
+					if (countryRateInfo == null)
+					{
+						break;
+					}
 					maxLength = countryRateInfo.ExpressMailMaxLength;
 					maxGirthPlusLength = countryRateInfo.ExpressMailMaxGirthPlusLength;
 					break;
