@@ -489,15 +489,14 @@ namespace RateAPI.RateSet.Minimalistic
                     // These Priority Mail International classes are priced from the FedEx domestic
                     // zone chart and tables, with no region decoding.
                     int rateValueIndexOneBased = GetSimpleConsolidatorZone(RateTableIndicator.FedExDomesticZoneChart, mailClass, sourceZip, destinationZip, DestCountryListEnumIDNone);
-                    // Weights are cast to int before scaling, so fractional ounces are dropped:
-                    // 12.7 oz becomes 12 and is passed as 120 tenths. The add-on and surcharge
-                    // methods use the same conversion.
+                    // Weights are scaled to tenths of an ounce before the cast, so 12.7 oz is
+                    // passed as 127 tenths.
                     serviceRate = GetSimpleConsolidatorRate(
                             RateTableIndicator.FedExDomestic,
                             shipDate,
                             mailClass,
                             packageType,
-                        (int)weightInOunces * 10,
+                        (int)(weightInOunces * 10),
                         rateValueIndexOneBased,
                             isUPSAndOverSizedPieceSurchargeIsApplicable);
                     break;
@@ -524,7 +523,7 @@ namespace RateAPI.RateSet.Minimalistic
                             shipDate, 
                             mailClass, 
                             packageType, 
-                            (int)weightInOunces * 10, 
+                            (int)(weightInOunces * 10), 
                             rateValueIndexOneBased,
                             isUPSAndOverSizedPieceSurchargeIsApplicable);
                     }
@@ -574,7 +573,7 @@ namespace RateAPI.RateSet.Minimalistic
                 case MailClass.PriorityMailInternationalRegionalRateBoxB1:
                 {
                     int rateValueIndexOneBased = GetSimpleConsolidatorZone(RateTableIndicator.FedExDomesticZoneChart, mailClass, sourceZip, destinationZip, DestCountryListEnumIDNone);
-                    addOnRate = GetSimpleConsolidatorAddOnRate(RateTableIndicator.FedExDomesticAddOn, shipDate, insuredValue, mailClass, packageType, addOnType, (int)weightInOunces * 10, rateValueIndexOneBased);
+                    addOnRate = GetSimpleConsolidatorAddOnRate(RateTableIndicator.FedExDomesticAddOn, shipDate, insuredValue, mailClass, packageType, addOnType, (int)(weightInOunces * 10), rateValueIndexOneBased);
                     break;
                 }
                 case MailClass.NextDayAir: // Intentional fall-through.
@@ -604,7 +603,7 @@ namespace RateAPI.RateSet.Minimalistic
                         int sluggedRateValueIndexOneBased = GetSimpleConsolidatorZone(RateTableIndicator.UPSDomesticZoneChart, mailClass, sourceZip, destinationZip, DestCountryListEnumIDNone);
                         int rateValueIndexOneBased = DecodeSluggedUPSIndex(sluggedRateValueIndexOneBased);
                         RateTableIndicator rateTableIndicator = DecodeSluggedUPSRateTableIndicator(RateTableIndicator.UPSDomesticAddOn, sluggedRateValueIndexOneBased, mailClass);
-                        addOnRate = GetSimpleConsolidatorAddOnRate(rateTableIndicator, shipDate, insuredValue, mailClass, packageType, addOnType, (int)weightInOunces * 10, rateValueIndexOneBased);
+                        addOnRate = GetSimpleConsolidatorAddOnRate(rateTableIndicator, shipDate, insuredValue, mailClass, packageType, addOnType, (int)(weightInOunces * 10), rateValueIndexOneBased);
                     }
                     break;
                 }
@@ -636,7 +635,7 @@ namespace RateAPI.RateSet.Minimalistic
                 case MailClass.PriorityMailInternationalRegionalRateBoxB1:
                 {
                     int rateValueIndexOneBased = GetSimpleConsolidatorZone(RateTableIndicator.FedExDomesticZoneChart, mailClass, sourceZip, destinationZip, DestCountryListEnumIDNone);
-                    surchargeRate = GetSimpleConsolidatorSurchargeRate(RateTableIndicator.FedExDomesticSurcharge, shipDate, mailClass, packageType, surchargeType, (int)weightInOunces *10, rateValueIndexOneBased);
+                    surchargeRate = GetSimpleConsolidatorSurchargeRate(RateTableIndicator.FedExDomesticSurcharge, shipDate, mailClass, packageType, surchargeType, (int)(weightInOunces * 10), rateValueIndexOneBased);
                     break;
                 }
                 case MailClass.NextDayAir: // Intentional fall-through.
@@ -653,7 +652,7 @@ namespace RateAPI.RateSet.Minimalistic
                     int sluggedRateValueIndexOneBased = GetSimpleConsolidatorZone(RateTableIndicator.UPSDomesticZoneChart, mailClass, sourceZip, destinationZip, DestCountryListEnumIDNone);
                     int rateValueIndexOneBased = DecodeSluggedUPSIndex(sluggedRateValueIndexOneBased);
                     RateTableIndicator rateTableIndicator = DecodeSluggedUPSRateTableIndicator(RateTableIndicator.UPSDomesticSurcharge, sluggedRateValueIndexOneBased, mailClass);
-                    surchargeRate = GetSimpleConsolidatorSurchargeRate(rateTableIndicator, shipDate, mailClass, packageType, surchargeType, (int)weightInOunces * 10, rateValueIndexOneBased);
+                    surchargeRate = GetSimpleConsolidatorSurchargeRate(rateTableIndicator, shipDate, mailClass, packageType, surchargeType, (int)(weightInOunces * 10), rateValueIndexOneBased);
                     break;
                 }
                 // These classes carry no surcharge. Any unlisted class also returns 0.
