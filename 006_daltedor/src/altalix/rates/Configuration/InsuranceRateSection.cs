@@ -8,7 +8,7 @@ namespace daltedor.altalix.rates.Configuration
 	/// </summary>
 	internal class InsuranceRateSection : ConfigurationSection
 	{
-		[ConfigurationProperty("Domestic", IsDefaultCollection = true)]
+		[ConfigurationProperty("Domestic")]
 		public InsuranceRateElementCollection Domestic
 		{
 			get
@@ -20,7 +20,7 @@ namespace daltedor.altalix.rates.Configuration
                 this["Domestic"] = value;
             }
 		}
-        [ConfigurationProperty("International", IsDefaultCollection = true)]
+        [ConfigurationProperty("International")]
         public InsuranceRateElementCollection International
         {
             get
