@@ -624,6 +624,7 @@ namespace daltedor.rates.International
             {
                 cloned_rate = new daltedor.altalix.rates.protocol.Rate();
                 cloned_rate.DeliverDays = null;                                     
+                return cloned_rate;
             }
 
             try
@@ -1008,13 +1009,13 @@ namespace daltedor.rates.International
                     switch (rate.ServiceType)
                     {
                         case MailClass.FedExInternationalPriority:
-                            if (Utils.CA_ISO_ID == rate.ToCountryID)
+                            if (Utils.CA_ISO_ID == rate.ToCountryID && rate.ToZIPCode != null && rate.ToZIPCode.Length >= 3)
                             {
                                 // The first three characters of the postal code, uppercased, are
                                 // compared as text, so the ranges are inclusive and ordinal-like.
                                 // For example, "x0b 1a2" becomes "X0B", which falls in the X0A to
-                                // Y9Z range. The postal code needs at least three characters, or
-                                // Substring throws.
+                                // Y9Z range. A postal code shorter than three characters is not
+                                // checked.
                                 string ca_zip_prefix = rate.ToZIPCode.Substring(0, 3).ToUpper();
                                 if (ca_zip_prefix == "A0K")
                                     return true;
@@ -2422,7 +2423,7 @@ namespace daltedor.rates.International
                  || Utils.IsUPSInternationalConsolidator(mail_class)) || Utils.IsCanadaPostInternationalMailClass(mail_class))
             {
                 var consolidatorRateSet = Utils.GetConsolidatorRateSet(RateCalc, carrier_type);
-                return (int)consolidatorRateSet.GetMaxWeightForConsolidator(mail_class, package_type, ship_date, country_id);
+                return (int)(consolidatorRateSet.GetMaxWeightForConsolidator(mail_class, package_type, ship_date, country_id) * 10);
             }
             else
             {
