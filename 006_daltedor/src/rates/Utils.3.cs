@@ -153,9 +153,9 @@ namespace daltedor.rates
 
 		public static void GetAdjustedTime(out DateTime nowGMT, out DateTime gmtMinus12, out DateTime gmtPlus13)
 		{
-			nowGMT = System.DateTime.Now;
+			nowGMT = System.DateTime.UtcNow;
 			gmtMinus12 = nowGMT.AddHours(-12).Date;
-			gmtPlus13 = nowGMT.AddHours(Utils.MinWeightForCPP).Date;
+			gmtPlus13 = nowGMT.AddHours(13).Date;
 		}
         
         #region Throw exceptions utils
