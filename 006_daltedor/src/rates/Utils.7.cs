@@ -137,7 +137,7 @@ namespace daltedor.rates
                         }
                     }
 
-                    if (rate.ContainsAddonType(AddOnType.PAY_ON_USE) && !rate.CanPrintGPSmartSaverRate)
+                    if (rate.ContainsAddonType(AddOnType.PAY_ON_USE) && !rate.CanPrintGPSmartSaverPayOnUse)
                     {
                         if (throwOnError)
                         {
