@@ -93,11 +93,9 @@ namespace daltedor.rates
                 zipCode = zipCode.Substring(0, 11);
             }
 
-            // The length rule only rejects other mail classes. Priority, Media Mail and first
-            // class accept any length up to 11. A class with no service code gets an empty service
-            // field.
-            if ((zipCode.Length != 0 && zipCode.Length != 5 && zipCode.Length != 9 && zipCode.Length != 11) &&
-                (MailClass.Priority != mailClass) && (MailClass.MediaMail != mailClass) && (!IsFirstClass(mailClass)))
+            // Any length other than 0, 5, 9 or 11 is rejected for every mail class. A class with
+            // no service code gets an empty service field.
+            if (zipCode.Length != 0 && zipCode.Length != 5 && zipCode.Length != 9 && zipCode.Length != 11)
             {
                 return string.Empty;
             }
