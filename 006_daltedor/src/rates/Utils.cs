@@ -421,6 +421,7 @@ namespace daltedor.rates
                     break;
 
                 case MailClass.InternationalPriority:
+                case MailClass.GPSmartSaverHandover:
                     switch (rate.PackageType)
                     {
                         case PackageType.Variable:
@@ -431,8 +432,8 @@ namespace daltedor.rates
                         case PackageType.Padded_flat_rate_envelope:
                         case PackageType.Padded_flat_rate_envelope_SM:
                         case PackageType.Legal_flat_rate_envelope:
-                            // In this case the service is always InternationalPriority, so the
-                            // outcome depends only on CanPrintIntlPresortSinglePiece.
+                            // InternationalPriority needs CanPrintIntlPresortSinglePiece, while
+                            // GPSmartSaverHandover is accepted for these packages without it.
                             if (rate.CanPrintIntlPresortSinglePiece == false
                                 && rate.ServiceType != MailClass.GPSmartSaverHandover)
                                 break;
