@@ -3725,7 +3725,7 @@ namespace daltedor.rates.domestic
             decimal lbMinWeight = 0.0m;
             decimal lbMaxWeight = 0.0m;
 
-            lbMaxWeight = GetMaxWeightInTenthOfOuncesRS(RateCalc.PostalRS, rate.ServiceType, rate.PackageType, rate.ShipDate, !rate.NonMachinable, RateCalc.RateCalcFactors.ParcelSelectLightWeight, rate.ContentType);
+            lbMaxWeight = GetMaxWeightInTenthOfOuncesRS(RateCalc.PostalRS, rate.ServiceType, rate.PackageType, rate.ShipDate, !rate.NonMachinable, RateCalc.RateCalcFactors.ParcelSelectLightWeight, rate.ContentType) / 10m;
             
             return ((rate.TotalWeightInOunces >= (double)(lbMinWeight)) && (rate.TotalWeightInOunces <= (double)lbMaxWeight) ? true : false);
         }
