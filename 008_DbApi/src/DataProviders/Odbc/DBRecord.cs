@@ -236,7 +236,9 @@ namespace DbApi.DataProviders.Odbc
             string value;
             if (weightUnit == WeightUnit.pounds)
             {
-                decimal unit_weight = Convert.ToDecimal(field.Value);
+                decimal unit_weight;
+                if (!decimal.TryParse(field.Value, out unit_weight))
+                    return field.Value;
                 unit_weight = unit_weight * 16M;
                 value = unit_weight.ToString();
             }
@@ -324,7 +326,7 @@ namespace DbApi.DataProviders.Odbc
                 catch (Exception exception)
                 {
                     SmuiOrig.SmuiApi.LogMessage(exception);
-                    break;
+                    continue;
                 }
             }
         }
