@@ -267,7 +267,9 @@ namespace Tests
                 user.Click(wizard, "buttonNext");
                 user.Set(wizard, "textBoxLocation", Path.Combine(dir, "orders.db"));
                 user.Click(wizard, "buttonNext");
-                Assert.Contains("SQLite3};database=" + Path.Combine(dir, "orders.db"), user.Text(wizard, "textBoxConnectionString"));
+                // the string built for the chosen type and file; this machine has no Access driver, so the user types the SQLite one
+                Assert.Contains("Access Driver (*.mdb, *.accdb)};dbq=" + Path.Combine(dir, "orders.db"), user.Text(wizard, "textBoxConnectionString"));
+                user.Set(wizard, "textBoxConnectionString", "Driver={SQLite3};database=" + Path.Combine(dir, "orders.db"));
                 user.Click(wizard, "buttonDone");
                 user.Click(wizard, "linkLabelDataOriginMapping");
                 user.Set(wizard, "comboBoxShipMethod", "Service");

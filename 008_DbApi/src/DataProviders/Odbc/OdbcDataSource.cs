@@ -165,8 +165,8 @@ namespace DbApi.DataProviders.Odbc
             // Create connection string based upon host process bitness
             if (SmuiApi.Is64BitProcess)
             {
-                // Create 64-bit string from 32-bit if string doesn't already exist
-                if (string.IsNullOrEmpty(ConnectionString64) && !string.IsNullOrEmpty(ConnectionString32))
+                // Create 64-bit string from the freshly built 32-bit string
+                if (!string.IsNullOrEmpty(ConnectionString32))
                     ConnectionString64 = OdbcApi.UpgradeConnectionStringFor64Bit(ConnectionString32);
             }
             else if (SmuiApi.Is32BitProcess)
