@@ -165,7 +165,7 @@ namespace Tests
             Dbapi(0, "PostbackBatchShipments", "sqlite-orders", "@shipment.json");
             Dbapi(0, "PostbackBatchFulFillments", "sqlite-orders", "@fulfillment.json");
             Assert.Equal(new[] { "1002 LX123456789NO 31.5", "1003 9400100000000000000059 0.73" }, Shipments());
-            // a date-time column takes the ship time on the 24-hour clock, not the profile's 12-hour date format
+            // a date-time column takes the ship time on the 24-hour clock
             Assert.Equal("1003 06/11/2024 15:45:00", Shipments("OrderID, CAST(ShipDate AS TEXT)")[1]);
         }
 

@@ -31,8 +31,8 @@ namespace DbApi.DataProviders.Odbc {
         public WeightUnit						ItemWeightUnit	= WeightUnit.Ounces;
         public GiftIndicatorUnit				GiftUnit	= GiftIndicatorUnit.nongift;
 
-        public String							MailDateFormat	= "MM/dd/yyyy hh:mm:ss";
-        public String							PrintDateFormat = "MM/dd/yyyy hh:mm:ss";
+        public String							MailDateFormat	= "MM/dd/yyyy HH:mm:ss";
+        public String							PrintDateFormat = "MM/dd/yyyy HH:mm:ss";
         public Boolean                          UseSenderPhoneAsDefault = false;
         public Boolean                          UseCustomQueries = false;
         public Boolean                          PostbackEnabled = false;
