@@ -312,13 +312,13 @@ namespace DbApi.DataProviders.WebStores
             // Assume the default in case we cannot get the value for some reason
             string value = defaultValue;
 
-            // Registry.GetValue returns null when the key itself is missing, and that null is what
-            // comes back here, not defaultValue. A non-string value throws InvalidCastException,
+            // Registry.GetValue returns null when the key itself is missing, and defaultValue is
+            // used in its place. A non-string value throws InvalidCastException,
             // which is swallowed, so the default is returned.
             try
             {
                 // Get the value or the default
-                value = (string)Registry.GetValue(HKEY_IPOSTAGE(), name, defaultValue);
+                value = (string)Registry.GetValue(HKEY_IPOSTAGE(), name, defaultValue) ?? defaultValue;
             }
             catch (Exception)
             {
@@ -372,6 +372,7 @@ namespace DbApi.DataProviders.WebStores
         internal void GetAuthenticator(bool forceRefresh)
         {
             // Use the user connection state to determine whether we need to refresh our authenticator
+            int previousCustomerId = customerId;
             if (UserConnectionStateChanged()) {
                 forceRefresh = true;
                 UpdateUserConnectionState();
@@ -393,7 +394,7 @@ namespace DbApi.DataProviders.WebStores
                 }
 
                 // Get the customer ID we are using
-                int oldCustomerId = customerId;
+                int oldCustomerId = previousCustomerId;
                 int newCustomerId = SmuiApi.GetCustomerID();
 
                 // See whether the customer changed
