@@ -55,6 +55,8 @@ namespace Tests
 
         private readonly Fixture fixture;
         private readonly string appData = Path.Combine(Path.GetTempPath(), "webstore-" + Guid.NewGuid().ToString("N"));
+        // the LANG the dbapi process runs with (null: this process's)
+        private string lang;
 
         public WebStoreTests(Fixture fixture)
         {
@@ -97,6 +99,8 @@ namespace Tests
                 UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true,
             };
             info.EnvironmentVariables["DISPLAY"] = fixture.Display;
+            if (lang != null)
+                info.EnvironmentVariables["LANG"] = lang;
             info.EnvironmentVariables["SMUI_BRANDING"] = "1";
             using (Process process = Process.Start(info))
             {
@@ -191,8 +195,10 @@ namespace Tests
         public void PostbackBatchOrdersMarksTheOrdersShippedOnTheServer()
         {
             Dbapi("SynchronizeProfiles");
+            // on a machine whose numbers take a decimal comma the postage cost still reads as 8.70
+            lang = "de_DE.UTF-8";
             Dbapi("PostbackBatchOrders", "@" + Data("printed.xml"));
-            Assert.Contains("UpdateShipment: shipment 1001 shipped, tracking 9405511899223197428490", ServerLog);
+            Assert.Contains("UpdateShipment: shipment 1001 shipped, tracking 9405511899223197428490, postage 8.7", ServerLog);
             Assert.Contains("POST /v2/Orders -> 200 order B-7001 shipped, tracking 9405511899223197428506, carrier 1", ServerLog);
             Assert.Contains("1001\n", Dbapi("GetBatchHistoryOrderIdentities", "WS-1", "0", "0"));
             Assert.DoesNotContain("B-7001", Dbapi("GetBatchOrders", "0", "501", "0", "0"));

@@ -159,7 +159,8 @@ namespace BatchServer
             order.Modified = DateTime.UtcNow;
             Add("authenticator", data.Authenticator);
             return "shipment " + id + (order.Shipped ? " shipped" : " not shipped") + (order.Deleted ? ", deleted" : "")
-                + (order.TrackingNumber != "" ? ", tracking " + order.TrackingNumber : "");
+                + (order.TrackingNumber != "" ? ", tracking " + order.TrackingNumber : "")
+                + (order.PostageCost != 0 ? ", postage " + order.PostageCost.ToString(CultureInfo.InvariantCulture) : "");
         }
 
         private string GetAllWebStoreTypes()

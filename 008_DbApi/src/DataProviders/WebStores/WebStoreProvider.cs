@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Xml;
+using System.Globalization;
 using System.Threading;
 using System.Linq;
 using DbApi.Profiles;
@@ -395,8 +396,8 @@ namespace DbApi.DataProviders.WebStores
                 string total = printResults.GetChildString(postageCost, "Total");
                 double totalVal;
                 // A Total that does not parse leaves postageCost unset rather than failing the
-                // postback. Parsing uses the current culture's decimal separator.
-                if (double.TryParse(total, out totalVal))
+                // postback. Parsing uses the invariant culture's decimal separator.
+                if (double.TryParse(total, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out totalVal))
                 {
                     postbackData.postageCost = totalVal;
                 }
