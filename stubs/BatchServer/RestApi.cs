@@ -115,12 +115,12 @@ namespace BatchServer
             return Json(json, "page " + page + " of " + pages + ": " + string.Join(",", onPage.Select(o => o.OrderId)));
         }
 
-        /// <summary>DateFrom is the client's local time, "MM/dd/yyyy hh:mm:ss.fff tt" or DateTime.MinValue as text.</summary>
+        /// <summary>DateFrom is UTC, "MM/dd/yyyy hh:mm:ss.fff tt" or DateTime.MinValue as text.</summary>
         private static DateTime ParseDateFrom(string text)
         {
             DateTime value;
-            if (DateTime.TryParseExact(text, "MM/dd/yyyy hh:mm:ss.fff tt", CultureInfo.GetCultureInfo("en-US"), DateTimeStyles.AssumeLocal, out value)
-                || DateTime.TryParse(text, CultureInfo.InvariantCulture, DateTimeStyles.AssumeLocal, out value))
+            if (DateTime.TryParseExact(text, "MM/dd/yyyy hh:mm:ss.fff tt", CultureInfo.GetCultureInfo("en-US"), DateTimeStyles.AssumeUniversal, out value)
+                || DateTime.TryParse(text, CultureInfo.InvariantCulture, DateTimeStyles.AssumeUniversal, out value))
                 return value == DateTime.MinValue ? value : value.ToUniversalTime();
             return DateTime.MinValue;
         }

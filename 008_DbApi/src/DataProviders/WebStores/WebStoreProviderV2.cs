@@ -591,7 +591,7 @@ namespace DbApi.DataProviders.WebStores
             DateTime? minDateUtc = null;
             if (minDateLocalTime.HasValue)
             {
-                minDateUtc = minDateLocalTime.Value;
+                minDateUtc = minDateLocalTime.Value.ToUniversalTime();
             }
             DateTime lastModifiedTime;
 
