@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Xml;
 using System.Text;
+using System.Globalization;
 using System.Xml.XPath;
 
 namespace DbApi.Favorites
@@ -570,13 +571,13 @@ namespace DbApi.Favorites
             {
                 // Weight is built in tenths of an ounce: 1 lb is 16 oz, so 160 tenths, and 1 oz is
                 // 10 tenths. For example, WeightLb 2 and WeightOz 3.5 give 320 + 35 = 355.
-                // double.Parse throws on text that is not a number in the current culture.
-                totalWeight += double.Parse(node.InnerText) * 160;
+                // double.Parse throws on text that is not a number in the invariant culture.
+                totalWeight += double.Parse(node.InnerText, CultureInfo.InvariantCulture) * 160;
             }
             node = GetLordezoItemNode("WeightOz");
             if (node != null && !string.IsNullOrEmpty(node.InnerText))
             {
-                totalWeight += double.Parse(node.InnerText) * 10;
+                totalWeight += double.Parse(node.InnerText, CultureInfo.InvariantCulture) * 10;
             }
             // Writes 0 when neither weight is present.
             AddChildValue(parent, "DisplayWeightInTenths", totalWeight);
