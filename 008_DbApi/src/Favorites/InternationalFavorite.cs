@@ -188,7 +188,7 @@ namespace DbApi.Favorites {
 					if (sbLines.Length > 0) { sbLines.Append("\r\n"); }
 					sbLines.Append(addr2.InnerText);
 				}
-				if (sbLines.Length > 0) {
+				if (multiline == null && sbLines.Length > 0) {
 					AddChildCData(recipient, "MultiLineAddress", sbLines.ToString());
 				}
 
