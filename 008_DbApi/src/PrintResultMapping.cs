@@ -150,7 +150,7 @@ namespace DbApi
                 mailpieceResultMap.Add("package", "package");
                 mailpieceResultMap.Add("large package", "large package");
                 mailpieceResultMap.Add("oversized package", "oversized package");
-                mailpieceResultMap.Add("medium flat rate priority box", " ");
+                mailpieceResultMap.Add("medium flat rate priority box", "medium flat rate priority box");
                 mailpieceResultMap.Add("large flat rate priority box", "large flat rate priority box");
                 mailpieceResultMap.Add("small flat rate priority box", "small flat rate priority box");
                 // The value differs from the key here, so code that compares against the returned
