@@ -441,10 +441,10 @@ namespace DbApi.Profiles
 
 			while (true)
 			{
+				string backupPath = null;
+
 				try
 				{
-					string backupPath;
-
 					if (++i > 1)
 					{
 						backupPath = string.Format("{0} ({1}).backup", path, i);
@@ -460,6 +460,10 @@ namespace DbApi.Profiles
 				}
 				catch (System.IO.IOException)
 				{
+					if (!File.Exists(backupPath))
+					{
+						throw;
+					}
 				}
 			}
 		}
