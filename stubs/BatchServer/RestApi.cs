@@ -150,8 +150,6 @@ namespace BatchServer
         private Reply MarkAsShipped(string body)
         {
             JToken json = JToken.Parse(body);
-            if (json.Type == JTokenType.String) // a JSON text sent as a JSON string
-                json = JToken.Parse((string)json);
             string storeId = (string)json["StoreId"], identity = (string)json["OrderId"];
             Store store = data.FindStore(storeId, true);
             Order order = store == null ? null : store.Orders.FirstOrDefault(o => o.Identity == identity);

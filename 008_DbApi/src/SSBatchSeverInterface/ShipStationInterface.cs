@@ -289,7 +289,7 @@ namespace DbApi.SSBatchSeverInterface
                 if (isValidJSON(response.Content))
                 {
                     //We have sone valid JSON in error response.
-                    errorObject.Message = JsonConvert.DeserializeObject<string>(response.Content);
+                    errorObject.Message = JToken.Parse(response.Content).ToString();
                 }
                 else
                 {
