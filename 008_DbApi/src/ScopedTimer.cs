@@ -41,7 +41,7 @@ namespace DbApi {
         /// </summary>
         /// <param name="description"></param>
         public ScopedTimer(string description)
-            : this(description, true, false) {
+            : this(description, true, true) {
             // nothing to do
         }
 
