@@ -190,11 +190,9 @@ namespace DbApi.UI
                 case WizardOperation.OdbcEditProfile_DataPostbackODBC:
                 case WizardOperation.OdbcEditStore_DataPostbackODBC:
                     {
-                        // The object casts force a reference comparison, so a replaced data source
-                        // counts as changed even with the same connection string. Only the field
-                        // map and mailpiece and mail class codes are cleared here.
-                        if (((object)prevOdbcProvider.Postback.DataSource != (object)targetOdbcProvider.Postback.DataSource) ||
-                            (prevOdbcProvider.Postback.DataSource.ActiveConnectionString != targetOdbcProvider.Postback.DataSource.ActiveConnectionString))
+                        // Only a changed connection string counts as a changed data source. Only
+                        // the field map and mailpiece and mail class codes are cleared here.
+                        if (prevOdbcProvider.Postback.DataSource.ActiveConnectionString != targetOdbcProvider.Postback.DataSource.ActiveConnectionString)
                         {
                             // clear current version of all of this
                             targetOdbcProvider.Postback.FieldMap.Clear();
