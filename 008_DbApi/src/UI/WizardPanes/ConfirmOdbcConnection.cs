@@ -59,7 +59,7 @@ namespace DbApi.UI.WizardPanes
         #region WizardPane Implementation (here for convenience)
 
         /// <summary>
-        /// Only the three listed operations move on with Next; all others finish on this pane with
+        /// Only the four listed operations move on with Next; all others finish on this pane with
         /// Done. Back, Cancel and Help are always shown, Save never.
         /// </summary>
         public override NavigationButtons GetNavButtons(WizardOperation operation)
@@ -69,6 +69,7 @@ namespace DbApi.UI.WizardPanes
             switch (operation)
             {
                 case WizardOperation.OdbcNewProfile:
+                case WizardOperation.OdbcNewStore:
                 case WizardOperation.OdbcNewProfile_PostbackDataSource:
                 case WizardOperation.OdbcNewStore_PostbackDataSource:
                     navigationButtons.Next = true;
