@@ -290,6 +290,21 @@ namespace Tests
         }
 
         [Fact]
+        public void EditingAnXmlProfileRefusesATypedFileThatIsNotThere()
+        {
+            Dbapi(user =>
+            {
+                Form wizard = user.WaitFor("WizardFrame");
+                user.Set(wizard, "textBoxFile", Path.Combine(dir, "missing.xml"));
+                user.Click(wizard, "buttonNext");
+                Assert.Equal("The XML import file cannot be located", user.Text(wizard, "textBoxWarning"));
+                user.Click(wizard, "buttonCancel");
+                user.WaitGone(wizard);
+                user.Click(user.WaitFor("ManageProfiles"), "buttonDone");
+            }, "BatchAutoEditProfile", "xml-orders", "0");
+        }
+
+        [Fact]
         public void TheReturnGraphicIsSavedWithTheProfileOptionsNotBeforeThem()
         {
             string picture = Path.Combine(dir, "logo.png");

@@ -52,6 +52,7 @@ namespace DbApi.UI.WizardPanes
             HideWarning();
 
             // ensure that the XML file exists
+            this.xmlProvider.XmlPath = this.textBoxFile.Text;
             if (!this.xmlProvider.FileExists())
             {
                 ShowWarning("The XML import file cannot be located");
@@ -59,7 +60,7 @@ namespace DbApi.UI.WizardPanes
             }
 
             // ensure that the profile name is valid
-            if((string.IsNullOrEmpty(this.TargetProfile.Name) == true) ||
+            if((string.IsNullOrEmpty(this.textBoxName.Text) == true) ||
                (DbApi.Profiles.ProfileManager.IsValidProfileName(this.textBoxName.Text) == false))
             {
                 ShowWarning("Please enter a valid Profile name");
