@@ -159,6 +159,24 @@ namespace DbApi.UI.WizardPanes
             textBoxHeaderWarning.Visible = show;
         }
 
+        private OdbcDataSource GetDataSource()
+        {
+            switch (Operation)
+            {
+                case WizardOperation.OdbcNewProfile:
+                case WizardOperation.OdbcEditProfile:
+                case WizardOperation.OdbcEditProfile_DataOriginODBC:
+                case WizardOperation.OdbcEditProfile_DataOriginMapping:
+                case WizardOperation.AccessEditStore:
+                case WizardOperation.ExcelEditStore:
+                case WizardOperation.TextCSVEditStore:
+                    return odbcProvider.Import.DataSource;
+
+                default:
+                    return odbcProvider.Postback.DataSource;
+            }
+        }
+
         /// <summary>
         /// The operation list below must match the ones in PopulateControlData and
         /// buttonBrowse_Click, or save and browse would act on different sources.
@@ -217,7 +235,7 @@ namespace DbApi.UI.WizardPanes
 
             // Example: MsExcel yields "MS Excel (*.xls, *.xlsx)|*.xls;*.xlsx|All files|*.*", which
             // gives two filter entries.
-            switch (dataSource.DataSourceType)
+            switch (dataSource != null ? dataSource.DataSourceType : OdbcDataSourceType.Advanced)
             {
                 case OdbcDataSourceType.MsExcel:
                     fileTypeFilter = "MS Excel (*.xls, *.xlsx)|*.xls;*.xlsx";
@@ -246,7 +264,7 @@ namespace DbApi.UI.WizardPanes
             {
                 OpenFileDialog dlg = new OpenFileDialog();
                 dlg.Title = "Locate ODBC Data Source File";
-                dlg.Filter = fileTypeFilter + "|All files|*.*";
+                dlg.Filter = fileTypeFilter.Length > 0 ? fileTypeFilter + "|All files|*.*" : "All files|*.*";
                 DialogResult result = dlg.ShowDialog();
                 if (result == DialogResult.OK)
                 {
@@ -288,7 +306,7 @@ namespace DbApi.UI.WizardPanes
                 ShowWarning("Please enter the filename of the data source.");
                 return false;
             }
-            else if (odbcProvider.Import.DataSource.IsFolderBased)
+            else if (GetDataSource() != null && GetDataSource().IsFolderBased)
             {
                 // Validate the folder exists
                 if (!Directory.Exists(textBoxLocation.Text))
