@@ -171,7 +171,7 @@ namespace DbApi.UI.WizardPanes
                 openFileDialog.Title = "Locate ODBC Data Source File";
                 // "All files" is always appended so a file with another extension can still be
                 // chosen.
-                openFileDialog.Filter = filter + "|All files|*.*";
+                openFileDialog.Filter = filter.Length > 0 ? filter + "|All files|*.*" : "All files|*.*";
                 DialogResult result = openFileDialog.ShowDialog();
                 if (result == DialogResult.OK)
                 {
@@ -196,7 +196,7 @@ namespace DbApi.UI.WizardPanes
 
         /// <summary>
         /// An empty location fails before any disk check. Whether a folder or a file must exist is
-        /// decided by the import data source's IsFolderBased flag.
+        /// decided by the IsFolderBased flag of the data source this operation edits.
         /// </summary>
         public override bool IsValid()
         {
@@ -211,7 +211,24 @@ namespace DbApi.UI.WizardPanes
             }
             else
             {
-                if (odbcProvider.Import.DataSource.IsFolderBased)
+                OdbcDataSource dataSource = odbcProvider.Import.DataSource;
+                switch (Operation)
+                {
+                    case WizardOperation.OdbcNewProfile:
+                    case WizardOperation.OdbcEditProfile:
+                    case WizardOperation.OdbcEditProfile_DataOriginODBC:
+                    case WizardOperation.OdbcEditProfile_DataOriginMapping:
+                        break;
+
+                    default:
+                        if (odbcProvider.Postback.DataSource != null)
+                        {
+                            dataSource = odbcProvider.Postback.DataSource;
+                        }
+                        break;
+                }
+
+                if (dataSource.IsFolderBased)
                 {
                     if (!System.IO.Directory.Exists(textBoxLocation.Text))
                     {
