@@ -754,7 +754,7 @@ namespace DbApi.UI.WizardPanes
             addMatch(OdbcFieldId.ReturnAddressFreeForm, new string[]{"returnaddressfulladdress", "returnfulladdress"});
             addMatch(OdbcFieldId.ReturnAddressName, new string[]{"returnaddressname", "returnname"});
             addMatch(OdbcFieldId.ReturnAddressCompany, new string[]{"returnaddresscompany", "returncompany"});
-            addMatch(OdbcFieldId.ReturnAddressLine1, new string[]{"returnaddress", "returnaddress1"});
+            addMatch(OdbcFieldId.ReturnAddressLine1, new string[]{"returnaddress1", "returnaddress"});
             addMatch(OdbcFieldId.ReturnAddressLine2, new string[]{"returnaddress2"});
             addMatch(OdbcFieldId.ReturnAddressCity, new string[]{"returnaddresscity", "returncity"});
             addMatch(OdbcFieldId.ReturnAddressState, new string[]{"returnaddressstate", "returnstate"});
