@@ -304,6 +304,7 @@ namespace DbApi.UI.WizardPanes
                 }
             }
             else if (Operation == WizardOperation.OdbcNewStore_PostbackDataSource
+                     || Operation == WizardOperation.OdbcNewProfile_PostbackDataSource
                      || Operation == WizardOperation.OdbcEditStore_DataPostbackMapping)
             {
                 this.dataSourceInfo = new DataSourceInfo(this.TargetProfile, this.odbcProvider.Postback.DataSource);
