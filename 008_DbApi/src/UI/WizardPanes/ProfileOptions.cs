@@ -516,7 +516,10 @@ namespace DbApi.UI.WizardPanes
 			SaveSenderInformationTab( profile );
 			SavePackingSlipTab( profile );
 			SaveCustomsTab( profile );
-			SaveShipMethodTab( profile.ShipMethodData );
+			if ( this.ShipMethodTabEnabled )
+			{
+				SaveShipMethodTab( profile.ShipMethodData );
+			}
 		}
 
 		/// <summary>
