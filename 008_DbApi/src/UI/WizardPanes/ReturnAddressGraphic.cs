@@ -121,10 +121,13 @@ namespace DbApi.UI.WizardPanes
 
             if (!string.IsNullOrEmpty(this.graphicPath))
             {
+                string path = this.graphicPath;
+                this.graphicPath = null;
                 this.pictureBoxGraphic.Show();
-                ShowGraphic(graphicPath);
+                ShowGraphic(path);
             }
-            this.ShowWarning("We recommend using an image that is at least 85 pixels wide by 92 pixels tall.");
+            else
+                this.ShowWarning("We recommend using an image that is at least 85 pixels wide by 92 pixels tall.");
             
         }
 
@@ -214,6 +217,7 @@ namespace DbApi.UI.WizardPanes
             Graphics gx = Graphics.FromImage(rx);
             gx.Transform = transformMatrix;
             gx.DrawImage(bx, new Point(0, 0));
+            bx.Dispose();
   
             return rx;
         }
