@@ -245,6 +245,10 @@ namespace DbApi.UI.WizardPanes
                 this.ShowWarning("Unable to connect to the selected data source.  Check if you need to add a Username and Password.");
                 ShowHeaderWarning(false);
             }
+            finally
+            {
+                conn.Dispose();
+            }
             
         }
 
