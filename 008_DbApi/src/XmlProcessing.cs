@@ -372,9 +372,14 @@ namespace DbApi
           for (pe = ps + 1; Char.IsLetter(rString[pe]) || Char.IsDigit(rString[pe]) || ("_-".IndexOf(rString[pe]) >= 0); pe++)
             ;
 
-           // Replace changes every occurrence of the name in the whole text, not only the root's
-           // opening and closing tags.
-           rString = rString.Replace(rString.Substring(ps, pe - ps), type.Name);
+           // Only the root's opening and closing tags are renamed.
+           string name = rString.Substring(ps, pe - ps);
+           if (!rString.EndsWith("/>"))
+           {
+               int pc = rString.LastIndexOf("</") + 2;
+               rString = rString.Substring(0, pc) + type.Name + rString.Substring(pc + name.Length);
+           }
+           rString = rString.Substring(0, ps) + type.Name + rString.Substring(pe);
 
             XmlSerializer serializer = new XmlSerializer(type);
             StringReader stringReader = new StringReader(rString);
