@@ -187,7 +187,7 @@ namespace DbApi
 
     internal bool ReplaceOrderIdVariable(string orderId)
     {
-      return this.ReplaceVariable("OrderId", orderId);
+      return this.ReplaceVariable("OrderId", (orderId == null) ? null : orderId.Replace("'", "''"));
     }
 
     internal bool ReplaceDateRangeVariables(DateTime? minDate, DateTime? maxDate)
