@@ -63,8 +63,7 @@ namespace Daltedor.Common.RateCategory {
     public UInt32 pmod;       // 4 Bits
 
     /// <summary>
-    /// Every class that Description can see needs an entry here, because the dictionary indexer
-    /// throws KeyNotFoundException for a missing key.
+    /// A class without an entry here gets only its mail class line from Description.
     /// </summary>
     static DataLayout() {
       // Initialize our mail class dynamic UI
@@ -158,6 +157,8 @@ namespace Daltedor.Common.RateCategory {
         MailClass mailClassEnum = (MailClass)mailClass;
 
         desc.AppendLine("Mail class: " + mailClassEnum.GetDescription());
+        if (!displayMasks.ContainsKey(mailClassEnum))
+          return desc.ToString();
 
         // Each class numbers shapes in its own enum, so the same value means different shapes. For
         // example, 1 is Postcard for First Class but Flat Rate Envelope for Priority Mail.
