@@ -20,7 +20,7 @@ public partial class PelbeRix
                 {
                     // The streams are disposed in reverse order: gzip first, then target, then
                     // source.
-                    using (FileStream source = new FileStream(compressed_file, FileMode.Open))
+                    using (FileStream source = new FileStream(compressed_file, FileMode.Open, FileAccess.Read))
                     using (FileStream target = new FileStream(deCompressed_file, FileMode.Create, FileAccess.Write))
                     using (GZipStream zip = new GZipStream(source, CompressionMode.Decompress))
                     {
