@@ -25,8 +25,8 @@ namespace c
     }
 
     /// <summary>
-    /// Rate set 2. Unlike the other rate sets, Initialize here loads nothing; the manager is loaded
-    /// on the first GetCreateCalculator.
+    /// Rate set 2. Unlike the other rate sets, Initialize here loads nothing unless a forced reload
+    /// finds the manager already loaded; otherwise the manager is loaded on the first GetCreateCalculator.
     /// </summary>
     internal class AltalixRateZipExclusion : AltalixRate
     {
@@ -59,6 +59,8 @@ namespace c
             // On a forced reload the earlier path is kept, so the reload reads from the same
             // location.
             if (!force_reload) rate_path_ = path;
+            else if (rate_manager_ != null)
+                return AltalixRate.Initialize(rate_path_, ref rate_manager_, ref rate_hash_, force_reload, ref rates_reloaded, ratesetid_);
             return true;
         }
 
