@@ -19,11 +19,11 @@ namespace Tests
         {
             for (var dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory); dir != null; dir = dir.Parent)
             {
-                string candidate = Path.Combine(dir.FullName, "006_daltedor", "ratingdata");
+                string candidate = Path.Combine(dir.FullName, "daltedor", "ratingdata");
                 if (Directory.Exists(candidate))
                     return candidate;
             }
-            throw new DirectoryNotFoundException("006_daltedor/ratingdata");
+            throw new DirectoryNotFoundException("daltedor/ratingdata");
         }
 
         [Theory]
