@@ -179,7 +179,7 @@ namespace DbApi.UI.WizardPanes
 
         /// <summary>
         /// The operation list below must match the ones in PopulateControlData and
-        /// buttonBrowse_Click, or save and browse would act on different sources.
+        /// GetDataSource, or save, browse and validation would act on different sources.
         /// </summary>
         public override void SaveToProfile(Profile profile)
         {
@@ -214,24 +214,7 @@ namespace DbApi.UI.WizardPanes
             string fileTypeFilter;
             bool selectFile = true;
 
-            OdbcDataSource dataSource;
-
-            switch (Operation)
-            {
-                case WizardOperation.OdbcNewProfile:
-                case WizardOperation.OdbcEditProfile:
-                case WizardOperation.OdbcEditProfile_DataOriginODBC:
-                case WizardOperation.OdbcEditProfile_DataOriginMapping:
-                case WizardOperation.AccessEditStore:
-                case WizardOperation.ExcelEditStore:
-                case WizardOperation.TextCSVEditStore:
-                    dataSource = odbcProvider.Import.DataSource;
-                    break;
-
-                default:
-                    dataSource = odbcProvider.Postback.DataSource;
-                    break;
-            }
+            OdbcDataSource dataSource = GetDataSource();
 
             // Example: MsExcel yields "MS Excel (*.xls, *.xlsx)|*.xls;*.xlsx|All files|*.*", which
             // gives two filter entries.
