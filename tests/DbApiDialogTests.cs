@@ -259,6 +259,10 @@ namespace Tests
                 user.Set(wizard, "textBoxProfileName", "Corner Shop");
                 user.Click(wizard, "buttonSave");
                 Assert.Equal("Corner Shop", user.Text(wizard, "linkLabelProfileName"));
+                // to the profile options and Back: the hub's next edit drops that pane
+                user.Click(wizard, "buttonNext");
+                user.Wait(wizard, "textBoxSenderPhone");
+                user.Click(wizard, "buttonBack");
                 // the data source again, as a new one over the same file
                 user.Click(wizard, "linkLabelDataOriginOdbc");
                 user.Set(wizard, "radioButtonCreateNew", "true");

@@ -71,6 +71,33 @@ namespace Tests
         }
 
         [Fact]
+        public void ReloadingTheSameManagerReadsTheFilesAgain()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "engine-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            foreach (string file in Directory.GetFiles(DataFolder()))
+                File.Copy(file, Path.Combine(folder, Path.GetFileName(file)));
+            try
+            {
+                var manager = new RateManager();
+                manager.Initialize(folder + Path.DirectorySeparatorChar, download: false, reload: true, ratesetid_hint: 0);
+                string prices = Path.Combine(folder, "domestic-rates.json");
+                File.WriteAllText(prices, File.ReadAllText(prices).Replace("11.95", "12.95"));
+                manager.Initialize(folder + Path.DirectorySeparatorChar, download: false, reload: true, ratesetid_hint: 0);
+
+                Rate[] rates;
+                manager.GetCreateCalculator(0, 0, false).GetRates(PriorityPackage(0, 10), out rates);
+                Assert.Equal(12.95m, Assert.Single(rates).Amount);
+                // the zip-to-consolidator table is packaged for a client after the reload too
+                Assert.NotNull(manager.GetLocalRateData(new[] { 0 }, -1, -1, null, new int[0], false, false, false, false).ZipToConsolidatorInfo);
+            }
+            finally
+            {
+                Directory.Delete(folder, true);
+            }
+        }
+
+        [Fact]
         public void InternationalRate()
         {
             var request = new Rate

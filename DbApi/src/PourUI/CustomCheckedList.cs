@@ -44,15 +44,15 @@ namespace DbApi.PourUI
 
         protected override void OnItemCheck(ItemCheckEventArgs ice)
         {
-            // ItemCheck handlers run inside the base call, so they still see the proposed value
-            // that the next lines may reject.
-            base.OnItemCheck(ice);
-
+            // ItemCheck handlers run inside the base call, so the change is cancelled before it:
+            // they see no new value for a disabled item.
             if (DisabledIndicesX.Contains(ice.Index))
             {
                 // Cancels the change for both clicks and programmatic SetItemChecked calls.
                 ice.NewValue = ice.CurrentValue;
             }
+
+            base.OnItemCheck(ice);
         }
     }
 }

@@ -444,6 +444,13 @@ namespace DbApi.SSBatchSeverInterface
                     break;
                 }
 
+                // A server over its request limit or unavailable is given time before the next
+                // attempt: 2 s, then 4 s.
+                if (response.StatusCode == (HttpStatusCode)429 || response.StatusCode == HttpStatusCode.ServiceUnavailable)
+                {
+                    System.Threading.Thread.Sleep(2000 * attempt);
+                }
+
                 attempt++;
             }
 

@@ -405,14 +405,14 @@ namespace DbApi.SSBatchSeverInterface
         public string GetEditURL(string StoreID, string marketPlaceID)
         {
             string editUrl = "";
-            var response = Execute(ShipStationEndPoints.DeActivateStore, null, StoreID, marketPlaceID);
+            var response = Execute(ShipStationEndPoints.GetEditURL, null, StoreID, marketPlaceID);
             if (response.StatusCode == HttpStatusCode.OK)
             {
                editUrl = response.Content;
             }
             else
             {
-                SmuiApi.LogMessage(string.Format("DeActivateStore failed to Deactivate{0}", StoreID));
+                SmuiApi.LogMessage(string.Format("GetEditURL failed to retrieve the edit URL of Store{0}", StoreID));
             }
             return editUrl;
         }

@@ -236,9 +236,10 @@ namespace DbApi.UI
 
             // clear intermediate panes if different
             this.Crumbs.GoNext();
+            this.Crumbs.PruneList();
 
-            // Crumbs.GoNext runs before the new pane loads, as the comment above says, to drop the
-            // intermediate panes.
+            // The panes after the first (left there by Back) are dropped before the new pane loads,
+            // so it becomes the current crumb.
             LoadDialog(paneId, operation);
         }
 

@@ -159,6 +159,7 @@ namespace daltedor.rates {
                 isPostalHolidaysInitialized = false;
                 isRDCCodeInitialized = false;
                 postalHolidayInfo = null;
+                isZipToConsolidatorInfoInitialized = false;
                 zipToConsolidatorInfo = null;
                 isCarrierHolidaysInitialized = false;
                 CarrierHolidayInfo = null;
@@ -166,6 +167,7 @@ namespace daltedor.rates {
                 isGPCountryGroupInfoInitialized = false;
                 
                 log.Debug("Called the reload during RateManager Initialize. Executing Dispose(true).");
+                disposed = false;
                 Dispose(true);
 
             }
@@ -2703,7 +2705,7 @@ namespace daltedor.rates {
         /// Clears static maps shared by every instance: the postal, insurance, parcel guard, zone
         /// and consolidator info maps, then the matching downloader caches. Consolidator zone and
         /// remote-area entries stay, as do cached combined hashes. The clearing runs once per
-        /// instance, and the finalizer path only sets the flag.
+        /// instance and reload, and the finalizer path only sets the flag.
         /// </summary>
         private void Dispose(bool disposing)
         {

@@ -196,7 +196,7 @@ namespace DbApi.UI.WizardPanes
 
         private void buttonMailClass_Click(object sender, EventArgs e)
         {
-            CodeMappingDialogLauncher.LaunchMailpieceCodesPostbackForm(this.TargetProfile, this.Operation);
+            CodeMappingDialogLauncher.LaunchMailClassCodesPostbackForm(this.TargetProfile, this.Operation);
         }
 
         private void buttonMailDate_Click(object sender, EventArgs e)
